@@ -1,0 +1,9 @@
+namespace GARTARO.C1.Core.ModelEntities
+{
+    /// <summary>
+    /// A collection of images in a document (folder, album, smart album…).
+    /// </summary>
+    public interface ICollection
+    {
+    }
+}

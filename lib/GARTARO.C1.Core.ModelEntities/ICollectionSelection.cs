@@ -1,0 +1,12 @@
+using GARTARO.C1.Core;
+
+namespace GARTARO.C1.Core.ModelEntities
+{
+    /// <summary>
+    /// The selected variants of a collection.
+    /// </summary>
+    public interface ICollectionSelection
+    {
+        IVariant? PrimaryVariant { get; }
+    }
+}

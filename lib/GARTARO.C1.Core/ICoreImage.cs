@@ -1,0 +1,14 @@
+using GARTARO.C1.Common;
+
+namespace GARTARO.C1.Core
+{
+    /// <summary>
+    /// The image of a variant in the image core.
+    /// </summary>
+    public interface ICoreImage
+    {
+        void ConvertWhiteBalanceToTemperatureAndTint(ColorRGB argWhiteBalance, out float argTemperature, out float argTint);
+
+        void ConvertTemperatureAndTintToWhiteBalance(float argTemperature, float argTint, out ColorRGB argWhiteBalance);
+    }
+}

@@ -1,0 +1,9 @@
+namespace GARTARO.C1.Core
+{
+    /// <summary>
+    /// A variant of an image in a document.
+    /// </summary>
+    public interface IVariant : ICoreVariant
+    {
+    }
+}

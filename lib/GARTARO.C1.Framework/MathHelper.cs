@@ -1,0 +1,18 @@
+namespace GARTARO.C1.Framework
+{
+    /// <summary>
+    /// Small numeric helpers.
+    /// </summary>
+    public static class MathHelper
+    {
+        /// <summary>
+        /// Returns <paramref name="argValue"/> limited to the range from <paramref name="argMin"/> to <paramref name="argMax"/>.
+        /// </summary>
+        public static float Clamp(float argValue, float argMin, float argMax)
+        {
+            if (argValue < argMin) return argMin;
+            if (argValue > argMax) return argMax;
+            return argValue;
+        }
+    }
+}
