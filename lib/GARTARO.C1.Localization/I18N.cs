@@ -1,0 +1,9 @@
+namespace GARTARO.C1.Localization
+{
+    /// <summary>
+    /// The tool-level user interface strings (English).
+    /// </summary>
+    public static class I18N
+    {
+    }
+}
