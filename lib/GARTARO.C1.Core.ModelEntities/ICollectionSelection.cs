@@ -1,3 +1,6 @@
+using System.Collections.Specialized;
+using System.ComponentModel;
+
 using GARTARO.C1.Core;
 
 namespace GARTARO.C1.Core.ModelEntities
@@ -5,8 +8,10 @@ namespace GARTARO.C1.Core.ModelEntities
     /// <summary>
     /// The selected variants of a collection.
     /// </summary>
-    public interface ICollectionSelection
+    public interface ICollectionSelection : INotifyPropertyChanged, INotifyCollectionChanged
     {
         IVariant? PrimaryVariant { get; }
+
+        IVariant? CompareVariant { get; }
     }
 }

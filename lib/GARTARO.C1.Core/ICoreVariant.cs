@@ -1,9 +1,11 @@
+using System.ComponentModel;
+
 namespace GARTARO.C1.Core
 {
     /// <summary>
     /// A variant as the image core sees it: its image and its adjustment values.
     /// </summary>
-    public interface ICoreVariant
+    public interface ICoreVariant : INotifyPropertyChanged
     {
         ICoreImage? CoreImage { get; }
 

@@ -1,3 +1,5 @@
+using GARTARO.ModelCoreWrapper;
+
 namespace GARTARO.C1.Core
 {
     /// <summary>
@@ -5,5 +7,6 @@ namespace GARTARO.C1.Core
     /// </summary>
     public interface IVariant : ICoreVariant
     {
+        CoProcessingEngine? ProcessingEngine { get; }
     }
 }

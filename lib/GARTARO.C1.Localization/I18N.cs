@@ -5,5 +5,7 @@ namespace GARTARO.C1.Localization
     /// </summary>
     public static class I18N
     {
+        public static string OFFLINE_VIEWER_TEXT => "Image offline";
+        public static string PROOFING => "Proofing";
     }
 }

@@ -82,7 +82,7 @@ namespace GARTARO.C1.ViewModels.Viewer
 
                 if (m_document != null)
                 {
-                    m_getDocumentBusSubscriber(m_document)?.Subscribe<PrimaryVariantChangedMessage>(this);
+                    m_getDocumentBusSubscriber(m_document)?.Unsubscribe<PrimaryVariantChangedMessage>(this);
                 }
 
                 m_document = value;
@@ -119,6 +119,8 @@ namespace GARTARO.C1.ViewModels.Viewer
         #endregion
 
         #region Interface Functions
+
+        public Guid Id { get; } = Guid.NewGuid();
 
         public void Handle(ActiveDocumentChangedMessage argMessage)
         {

@@ -66,6 +66,8 @@ namespace GARTARO.C1.ViewModels.Windows.ExternalViewer
 
         #region Public Methods
 
+        public Guid Id { get; } = Guid.NewGuid();
+
         /// <summary>
         /// The title is set before the viewer's document changes. A null document gives the empty
         /// default title and clears the viewer.
