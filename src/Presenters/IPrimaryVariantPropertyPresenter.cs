@@ -1,10 +1,3 @@
-namespace GARTARO.C1.ViewModels.Presenters
-{
-    /// <summary>
-    /// Presents one property of the primary variant.
-    /// </summary>
-    public interface IPrimaryVariantPropertyPresenter<T>
-    {
 using System.ComponentModel;
 
 using GARTARO.C1.Core;
