@@ -14,5 +14,5 @@ public interface ICommandOverrideProcessor
     /// </summary>
     /// <param name="argCommand">Command to process</param>
     /// <returns></returns>
-    bool TryHandleCommand(IBriviVelCommand argCommand);
+    bool TryHandleCommand(ICaptureOneCommand argCommand);
 }

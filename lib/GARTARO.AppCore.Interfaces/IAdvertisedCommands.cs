@@ -1,0 +1,9 @@
+namespace GARTARO.AppCore.Interfaces
+{
+    /// <summary>
+    /// The commands that the application advertises to the user.
+    /// </summary>
+    public interface IAdvertisedCommands
+    {
+    }
+}
