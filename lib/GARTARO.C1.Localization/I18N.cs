@@ -5,5 +5,8 @@ namespace GARTARO.C1.Localization
     /// </summary>
     public static class I18N
     {
+        public static string WIZARD_IMPORT_ACTION_DESCRIPTION => "Importing images";
+        public static string SHOW_ONLY_RECOMMENDED => "Show only recommended";
+        public static string SHOW_ALL => "Show all";
     }
 }

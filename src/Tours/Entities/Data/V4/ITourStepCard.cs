@@ -1,0 +1,8 @@
+namespace GARTARO.C1.ViewModels.Tours.Entities.Data.V4;
+
+/// <summary>
+/// A tour step shown as a card.
+/// </summary>
+public interface ITourStepCard
+{
+}
