@@ -7,5 +7,8 @@ namespace GARTARO.C1.Localization
     {
         public static string OFFLINE_VIEWER_TEXT => "Image offline";
         public static string PROOFING => "Proofing";
+        public static string WIZARD_IMPORT_ACTION_DESCRIPTION => "Importing images";
+        public static string SHOW_ONLY_RECOMMENDED => "Show only recommended";
+        public static string SHOW_ALL => "Show all";
     }
 }
