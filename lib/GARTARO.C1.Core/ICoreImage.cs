@@ -10,5 +10,14 @@ namespace GARTARO.C1.Core
         void ConvertWhiteBalanceToTemperatureAndTint(ColorRGB argWhiteBalance, out float argTemperature, out float argTint);
 
         void ConvertTemperatureAndTintToWhiteBalance(float argTemperature, float argTint, out ColorRGB argWhiteBalance);
+
+        string DisplayNameWithExtension { get; }
+
+        /// <summary>The extension of the image file, with its dot.</summary>
+        string FileNameExtension { get; }
+
+        string PathToImageDirectory { get; }
+
+        IFileNode? ImageFileNode { get; }
     }
 }

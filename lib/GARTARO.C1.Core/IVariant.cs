@@ -1,9 +1,16 @@
+using System.ComponentModel;
+
 namespace GARTARO.C1.Core
 {
     /// <summary>
     /// A variant of an image in a document.
     /// </summary>
-    public interface IVariant : ICoreVariant
+    public interface IVariant : ICoreVariant, INotifyPropertyChanged
     {
+        IImage? Image { get; }
+
+        T GetValue<T>(string argPropertyName);
+
+        void SetValue<T>(string argPropertyName, T argValue);
     }
 }

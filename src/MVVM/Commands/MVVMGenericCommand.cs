@@ -13,10 +13,10 @@ namespace GARTARO.C1.ViewModels.MVVM.Commands
         private readonly Action<object> CommandExecute;
         private readonly Func<object, bool> CanExecuteCondition;
 
-        public MVVMGenericCommand(Action<object> execute, Func<object, bool> canExecuteCondition)
+        public MVVMGenericCommand(Action<object> action, Func<object, bool> canExecuteFunc)
         {
-            this.CommandExecute = execute;
-            this.CanExecuteCondition = canExecuteCondition;
+            this.CommandExecute = action;
+            this.CanExecuteCondition = canExecuteFunc;
         }
 
 #pragma warning disable 67

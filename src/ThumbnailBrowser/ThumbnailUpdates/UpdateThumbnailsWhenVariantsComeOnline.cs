@@ -20,6 +20,15 @@ namespace GARTARO.C1.ViewModels.ThumbnailBrowser.ThumbnailUpdates
         /// </summary>
         Guid IIdentifiable.Id { get; }
 
+        public UpdateThumbnailsWhenVariantsComeOnline(
+            [NotNull] IThumbnailUpdater argThumbnailUpdater,
+            [NotNull] IMessageSubscribeService argMessageSubscribeService)
+        {
+            m_thumbnailUpdater = argThumbnailUpdater;
+            m_messageSubscribeService = argMessageSubscribeService;
+            m_messageSubscribeService.Subscribe<ImageCameOnlineMessage>(this);
+        }
+
         public void Dispose()
         {
             m_messageSubscribeService.Unsubscribe<ImageCameOnlineMessage>(this);

@@ -1,0 +1,9 @@
+namespace GARTARO.C1.Core.ModelEntities
+{
+    /// <summary>
+    /// The document the application works on.
+    /// </summary>
+    public interface IBriviVelDocument : ICaptureOneDocument
+    {
+    }
+}
