@@ -20,5 +20,13 @@ namespace GARTARO.C1.Core
         string ISO { get; }
 
         string FocalLength { get; }
+        string DisplayNameWithExtension { get; }
+
+        /// <summary>The extension of the image file, with its dot.</summary>
+        string FileNameExtension { get; }
+
+        string PathToImageDirectory { get; }
+
+        IFileNode? ImageFileNode { get; }
     }
 }

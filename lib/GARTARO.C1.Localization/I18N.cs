@@ -10,5 +10,9 @@ namespace GARTARO.C1.Localization
         public static string WIZARD_IMPORT_ACTION_DESCRIPTION => "Importing images";
         public static string SHOW_ONLY_RECOMMENDED => "Show only recommended";
         public static string SHOW_ALL => "Show all";
+        public static string CANT_RENAME_SELECTION_TITLE => "Cannot rename";
+        public static string CANT_RENAME_SELECTION_EXPLAIN => "The image file is offline. Reconnect its volume to rename it.";
+        public static string FS_FAILURE_RENAME_IMAGE => "Could not rename the image";
+        public static string FS_ERROR_FILE_EXISTS => "A file with that name already exists.";
     }
 }
