@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using GARTARO.C1.Framework.Messaging;
 
 namespace GARTARO.C1.Core.ModelEntities
@@ -12,5 +13,11 @@ namespace GARTARO.C1.Core.ModelEntities
         ICollectionSelection? PrimarySelectedCollectionSelection { get; }
 
         IMessageBus MessageBus { get; }
+
+        IEnumerable<ICollection> Collections { get; }
+
+        bool IsValidServedCollection(ICollection argCollection);
+
+        bool IsReadonly { get; }
     }
 }

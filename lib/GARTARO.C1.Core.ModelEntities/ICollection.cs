@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace GARTARO.C1.Core.ModelEntities
 {
     /// <summary>
@@ -5,5 +7,8 @@ namespace GARTARO.C1.Core.ModelEntities
     /// </summary>
     public interface ICollection
     {
+        string? Name { get; }
+
+        IEnumerable<ICollection> Collections { get; }
     }
 }

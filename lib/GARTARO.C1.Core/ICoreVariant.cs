@@ -1,3 +1,8 @@
+using GARTARO.C1.Common;
+using GARTARO.C1.Core.LocalAdjustments;
+using GARTARO.C1.Core.ModelEntities;
+using GARTARO.ModelCoreWrapper;
+
 namespace GARTARO.C1.Core
 {
     /// <summary>
@@ -10,5 +15,21 @@ namespace GARTARO.C1.Core
         IVariantSettings Settings { get; }
 
         bool TryGetValue<T>(string argPropertyName, out T argValue);
+
+        ILocalAdjustmentsLayerCollection LocalAdjustmentsLayers { get; }
+
+        T GetValue<T>(string argPropertyName);
+
+        void SetValue<T>(string argPropertyName, T argValue);
+
+        IUndoManager UndoManager { get; }
+
+        ColorRGB CalculatedDehazeColor { get; }
+
+        ColorRGB DehazeColor { get; set; }
+
+        ICaptureOneDocument? Document { get; }
+
+        CoProcessingEngine ProcessingEngine { get; }
     }
 }

@@ -5,5 +5,8 @@ namespace GARTARO.C1.Localization
     /// </summary>
     public static class I18N
     {
+        public static string CAPTURE_FOLDER => "Capture Folder";
+        public static string TITLE_SELECTS_FOLDER => "Selects Folder";
+        public static string OUTPUT_FOLDER => "Output Folder";
     }
 }

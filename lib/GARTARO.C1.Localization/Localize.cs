@@ -5,5 +5,7 @@ namespace GARTARO.C1.Localization
     /// </summary>
     public static class Localize
     {
+        public static string DEHAZE_COLORMODE_AUTO => "Auto";
+        public static string DEHAZE_COLORMODE_MANUAL => "Manual";
     }
 }

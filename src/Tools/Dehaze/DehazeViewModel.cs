@@ -73,6 +73,30 @@ namespace GARTARO.C1.ViewModels.Tools.Dehaze
 
 		#endregion
 
+		/// <summary>
+		/// Identifies the dehaze tool on the message bus; every instance shares it.
+		/// </summary>
+		public static readonly Guid ToolId = Guid.NewGuid();
+
+		#region Constructor
+
+		/// <summary>
+		/// Starts in the state the presenter shows and follows its changes.
+		/// </summary>
+		public DehazeViewModel(IPrimaryVariantPropertyPresenter<ColorRGB> argEnableStatePresenter,
+			Func<ICoreVariant, ColorRGB, ColorRGB> argConvertHazeColorToDisplayColor, Action argSelectHazePicker)
+		{
+			m_enableStatePresenter = argEnableStatePresenter;
+			m_convertHazeColorToDisplayColor = argConvertHazeColorToDisplayColor;
+			m_selectHazePicker = argSelectHazePicker;
+			DehazeModes = new List<LocalizedDehazeMode> { s_autoMode, s_manualMode };
+			m_selectedDehazeMode = s_autoMode;
+			m_enableStatePresenter.PropertyChanged += OnEnableStatePresenterPropertyChanged;
+			HandleVariantIsEnabledChanged();
+		}
+
+		#endregion
+
 		#region Public Properties
 
 		/// <summary>Gets or sets a value indicating whether the dehaze is enabled or not. </summary>
@@ -147,7 +171,7 @@ namespace GARTARO.C1.ViewModels.Tools.Dehaze
 			}
 		}
 
-		private void RequestCalculatedHazeColor(IVariant argVariant)
+		private void RequestCalculatedHazeColor(ICoreVariant argVariant)
 		{
 			m_calculatedHazeColorRequestedByManual = true;
 			// Unlike RecalculateHazeColor, this passes -1 for both layer indices and false as the

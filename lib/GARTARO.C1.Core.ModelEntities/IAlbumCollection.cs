@@ -1,0 +1,9 @@
+namespace GARTARO.C1.Core.ModelEntities
+{
+    /// <summary>
+    /// An album.
+    /// </summary>
+    public interface IAlbumCollection : ICollection
+    {
+    }
+}
