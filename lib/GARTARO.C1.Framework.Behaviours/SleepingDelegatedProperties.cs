@@ -1,10 +1,10 @@
 namespace GARTARO.C1.Framework.Behaviours
 {
     /// <summary>
-    /// Which properties a sleeping view model hands on to its children.
+    /// Which properties a sleep request is delegated to.
     /// </summary>
     public enum SleepingDelegatedProperties
     {
-        AllPropertiesDelegated,
+        AllPropertiesDelegated
     }
 }

@@ -3,27 +3,24 @@ using System;
 namespace GARTARO.C1.Framework.TestFrameworkServiceLocator
 {
     /// <summary>
-    /// Marks a class that the test framework's service locator can find.
+    /// Marks a class whose instances the UI test framework may look up: by the class itself
+    /// (<see cref="Register"/>), by its interfaces (<see cref="RegisterInterface"/>), and whether
+    /// several instances may be merged under one entry (<see cref="IsMergeable"/>).
     /// </summary>
-    [AttributeUsage(AttributeTargets.Class)]
-    public class TestFrameworkServiceLocatableAttribute : Attribute
+    [AttributeUsage(AttributeTargets.Class, Inherited = false)]
+    public sealed class TestFrameworkServiceLocatableAttribute : Attribute
     {
-        /// <param name="register">Is the class itself registered.</param>
-        /// <param name="registerInterface">Are the class's interfaces registered.</param>
-        public TestFrameworkServiceLocatableAttribute(bool register, bool registerInterface)
+        public TestFrameworkServiceLocatableAttribute(bool register = true, bool registerInterface = false, bool isMergeable = true)
         {
             Register = register;
             RegisterInterface = registerInterface;
+            IsMergeable = isMergeable;
         }
 
-        /// <summary>
-        /// Is the class itself registered.
-        /// </summary>
         public bool Register { get; }
 
-        /// <summary>
-        /// Are the class's interfaces registered.
-        /// </summary>
         public bool RegisterInterface { get; }
+
+        public bool IsMergeable { get; }
     }
 }

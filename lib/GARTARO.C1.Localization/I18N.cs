@@ -14,5 +14,8 @@ namespace GARTARO.C1.Localization
         public static string CANT_RENAME_SELECTION_EXPLAIN => "The image file is offline. Reconnect its volume to rename it.";
         public static string FS_FAILURE_RENAME_IMAGE => "Could not rename the image";
         public static string FS_ERROR_FILE_EXISTS => "A file with that name already exists.";
+        public static string CAPTURE_FOLDER => "Capture Folder";
+        public static string TITLE_SELECTS_FOLDER => "Selects Folder";
+        public static string OUTPUT_FOLDER => "Output Folder";
     }
 }

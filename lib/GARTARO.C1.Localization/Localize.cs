@@ -22,5 +22,7 @@ namespace GARTARO.C1.Localization
         public static string SPLASHSCREEN_COPYRIGHT_LINE2 => "All rights reserved.";
         public static string USER_IS_NOT_WHITELISTED_ERROR_MESSAGE => "This account is not part of a company licence. Ask your administrator to add it, then try again.";
         public static string WIZARD_IDENTITY_INCORRECT_ACTIVATION_PROFILE => "This account belongs to another activation profile. Log in with the account this installation was activated with.";
+        public static string DEHAZE_COLORMODE_AUTO => "Auto";
+        public static string DEHAZE_COLORMODE_MANUAL => "Manual";
     }
 }

@@ -1,9 +1,14 @@
 namespace GARTARO.C1.ViewModels.CursorTools
 {
     /// <summary>
-    /// The cursor tools of the viewer.
+    /// The tool the pointer works with in the viewer.
     /// </summary>
     public enum CursorTool
     {
+        CurvePointPicker,
+        KeystoneLinesVertical,
+        KeystoneLinesHorizontal,
+        KeystoneRectangular,
+        LocalAdjustmentsBrush
     }
 }
