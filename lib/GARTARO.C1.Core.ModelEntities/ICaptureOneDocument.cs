@@ -12,5 +12,7 @@ namespace GARTARO.C1.Core.ModelEntities
         ICollectionSelection? PrimarySelectedCollectionSelection { get; }
 
         IMessageBus MessageBus { get; }
+
+        bool IsReadonly { get; }
     }
 }

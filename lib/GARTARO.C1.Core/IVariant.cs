@@ -1,3 +1,6 @@
+using GARTARO.C1.Core.LocalAdjustments;
+using GARTARO.ModelCoreWrapper;
+
 namespace GARTARO.C1.Core
 {
     /// <summary>
@@ -5,5 +8,16 @@ namespace GARTARO.C1.Core
     /// </summary>
     public interface IVariant : ICoreVariant
     {
+        CoProcessingEngine? ProcessingEngine { get; }
+
+        /// <summary>
+        /// The variant's local adjustments layers; null when it has none.
+        /// </summary>
+        ILocalAdjustmentsLayerCollection? LocalAdjustmentsLayers { get; }
+
+        /// <summary>
+        /// The image the variant belongs to.
+        /// </summary>
+        IImage Image { get; }
     }
 }

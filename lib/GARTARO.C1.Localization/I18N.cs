@@ -5,5 +5,8 @@ namespace GARTARO.C1.Localization
     /// </summary>
     public static class I18N
     {
+        public static string ADJUST_METHOD => "Adjust";
+        public static string CLONE_METHOD_CLONE => "Clone";
+        public static string CLONE_METHOD_HEAL => "Heal";
     }
 }

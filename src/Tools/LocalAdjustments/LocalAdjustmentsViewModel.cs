@@ -220,7 +220,7 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments
       var settings = new AdjustmentLayerViewModelSettings {FillNewLayers = true};
       // Fills the new layer and, when its clone method is set to the background, adds a copy of
       // the background.
-      if(!m_layersViewModel.TryAddNewLayer(settings, out var index, addDuplicateOfBgIfCloneMethodIsSetToBg: true))
+      if(!m_layersViewModel.TryAddNewLayer(settings, out var index, argAddFromBackground: true))
         return;
 
       m_layersViewModel.SetSelectedLayerIndexWithNotification(index);

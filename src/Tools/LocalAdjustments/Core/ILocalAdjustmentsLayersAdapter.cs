@@ -10,6 +10,8 @@ using GARTARO.ResharperAnnotations;
 namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments.Core
 {
   /// <summary>
+  /// Connects the layer view models to the core layers. Indices here are core indices, not list
+  /// view indices.
   /// Layer operations for the view models. The bool results are false when there is no variant or
   /// collection, or when the core refused. Bad indices throw.
   /// </summary>
@@ -38,6 +40,10 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments.Core
 
     bool AddRepairLayer(CoreCloneMethod argCloneMethod);
 
+    /// <summary>
+    /// Each bool result reports whether the core carried out the operation, so callers must
+    /// check it.
+    /// </summary>
     bool RemoveLayer(int argLayerCoreIndex);
 
     bool MoveLayer(int argFromIndex, int argToIndex);
@@ -46,6 +52,8 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments.Core
 
     /// <summary>
     /// A snapshot in core order, or empty with no variant or collection.
+    /// Layers come in ascending core order, which may differ from the order the view list
+    /// shows.
     /// </summary>
     IEnumerable<ICoreLocalAdjustmentsLayer> GetLayersOrderedAscending();
 

@@ -27,7 +27,7 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments.Layers
 
 
     public AdjustmentLayerViewModel(ICoreLocalAdjustmentsLayerTypeSpecific argLayer, string argLayerTypeDisplayName) :
-      base(argLayer, CoreCloneMethod.Adjustment, isEditable: true)
+      base(argLayer, CoreCloneMethod.Adjustment, argIsEditable: true)
     {
       LayerOpacity = argLayer.LayerOpacity;
       LayerTypeDisplayName = argLayerTypeDisplayName;
