@@ -9,6 +9,7 @@ using GARTARO.C1.Core.LocalAdjustments;
 using GARTARO.C1.Core.ModelEntities;
 using GARTARO.C1.ImageCoreWrapper.CoordinateSystem;
 using GARTARO.C1.ImageCoreWrapper.Dehaze;
+using GARTARO.C1.ImageCoreWrapper.LocalAdjustments;
 using GARTARO.C1.Localization;
 using GARTARO.C1.ViewModels.AutoAdjust;
 using GARTARO.C1.ViewModels.CursorTools;
@@ -94,7 +95,7 @@ namespace GARTARO.C1.ViewModels.Tests
             Assert.True(header.IsEditableBackgroundSelected);
             Assert.False(header.WorkOnActiveLayers);
 
-            variant.LocalAdjustmentsLayers.ActiveLayer.Returns(Substitute.For<CoreLocalAdjustmentsLayer>());
+            variant.LocalAdjustmentsLayers.ActiveLayer.Returns(new CoreLocalAdjustmentsLayer("Layer", CoreCloneMethod.Adjustment));
             Assert.True(header.WorkOnActiveLayers);
             Assert.True(header.CanLayerBeAdjusted);
             Assert.False(header.IsEditableBackgroundSelected);
@@ -185,14 +186,15 @@ namespace GARTARO.C1.ViewModels.Tests
         public void CurvePicker_AddsThePointOnTheCurveToTheActiveLayer()
         {
             var variant = Substitute.For<ICoreVariant>();
-            var layer = Substitute.For<CoreLocalAdjustmentsLayer>();
+            var layer = new CoreLocalAdjustmentsLayer("Layer", CoreCloneMethod.Adjustment, argVariant: variant);
             variant.LocalAdjustmentsLayers.ActiveLayer.Returns(layer);
-            layer.GetValue<PointF[]>("GradationCurveY").Returns(new[] { new PointF(0, 0), new PointF(0.5f, 0.7f), new PointF(1, 1) });
+            layer.SetValue("GradationCurveY", new[] { new PointF(0, 0), new PointF(0.5f, 0.7f), new PointF(1, 1) });
 
             new CurvePickerViewModel().PickCurvePoint(variant, 0.25f, false, true);
 
-            layer.Received(1).SetValue("GradationCurveY", Arg.Is<PointF[]>(p =>
-                p.Select(o => o.X).SequenceEqual(new[] { 0f, 0.25f, 0.5f, 1f }) && Math.Abs(p[1].Y - 0.35f) < 1e-6));
+            var points = layer.GetValue<PointF[]>("GradationCurveY");
+            Assert.Equal(new[] { 0f, 0.25f, 0.5f, 1f }, points.Select(o => o.X));
+            Assert.Equal(0.35f, points[1].Y, 5);
             variant.DidNotReceiveWithAnyArgs().SetValue<PointF[]>(default!, default!);
         }
 
@@ -215,7 +217,7 @@ namespace GARTARO.C1.ViewModels.Tests
         public void CurvePicker_WithoutACurveStartsFromTheIdentityOnTheVariant()
         {
             var variant = Substitute.For<ICoreVariant>();
-            variant.LocalAdjustmentsLayers.ActiveLayer.Returns(Substitute.For<CoreLocalAdjustmentsLayer>());
+            variant.LocalAdjustmentsLayers.ActiveLayer.Returns(new CoreLocalAdjustmentsLayer("Layer", CoreCloneMethod.Adjustment));
             variant.GetValue<PointF[]>("GradationCurve").Returns((PointF[])null!);
 
             new CurvePickerViewModel().PickCurvePoint(variant, 0.4f, true, false);

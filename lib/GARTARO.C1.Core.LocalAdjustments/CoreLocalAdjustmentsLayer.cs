@@ -1,38 +1,147 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using GARTARO.C1.Common;
+using GARTARO.C1.Core.Dehaze;
 using GARTARO.C1.Core.ModelEntities;
+using GARTARO.C1.Framework.Messaging;
+using GARTARO.C1.ImageCoreWrapper.LocalAdjustments;
 using GARTARO.ModelCoreWrapper;
 
 namespace GARTARO.C1.Core.LocalAdjustments
 {
     /// <summary>
-    /// A local adjustment layer of a variant. It carries its own adjustment values, so the tools
-    /// write to it as they would to the variant.
+    /// One layer of a variant's local adjustments: its name, enabled state, opacity and clone
+    /// method. The mask's pixels are the image core's, so the mask operations go to the variant's
+    /// core image. Change notifications use the core's names: "Name", "Enabled". The layer carries
+    /// its own adjustment values, so the tools read and write it as they would the variant; what
+    /// belongs to the whole variant (image, settings, layers, undo, document, engine) is the
+    /// variant's.
     /// </summary>
-    public abstract class CoreLocalAdjustmentsLayer : ICoreVariant
+    public class CoreLocalAdjustmentsLayer : ICoreLocalAdjustmentsLayer, ICoreVariant
     {
-        public abstract event PropertyChangedEventHandler? PropertyChanged;
+        private readonly Dictionary<string, object?> m_values = new();
+        private string m_name;
+        private bool m_enabled = true;
 
-        public abstract ICoreImage? CoreImage { get; }
+        public event PropertyChangedEventHandler? PropertyChanged;
 
-        public abstract IVariantSettings Settings { get; }
+        public CoreLocalAdjustmentsLayer(string argName, CoreCloneMethod argMethod, float argOpacity = 1f,
+            ICoreVariant? argVariant = null)
+        {
+            Variant = argVariant;
+            m_name = argName;
+            Method = argMethod;
+            LayerOpacity = argOpacity;
+        }
 
-        public abstract bool TryGetValue<T>(string argPropertyName, out T argValue);
+        public string LayerName
+        {
+            get => m_name;
+            set
+            {
+                if (m_name == value) return;
+                m_name = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Name"));
+            }
+        }
 
-        public abstract ILocalAdjustmentsLayerCollection LocalAdjustmentsLayers { get; }
+        public bool LayerEnabled
+        {
+            get => m_enabled;
+            set
+            {
+                if (m_enabled == value) return;
+                m_enabled = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Enabled"));
+            }
+        }
 
-        public abstract T GetValue<T>(string argPropertyName);
+        public float LayerOpacity { get; }
 
-        public abstract void SetValue<T>(string argPropertyName, T argValue);
+        public bool HasLumaMask { get; }
 
-        public abstract IUndoManager UndoManager { get; }
+        public LocalAdjustmentsMask.GeneratedMaskContentsType GeneratedMaskContents { get; }
 
-        public abstract ColorRGB CalculatedDehazeColor { get; }
+        public CoreCloneMethod Method { get; }
 
-        public abstract ColorRGB DehazeColor { get; set; }
+        public void CopyMaskFromOtherAdjustmentLayer(CoreLocalAdjustmentsLayer argSourceLayer, ICoreVariant argVariant)
+        {
+            argVariant.CoreImage?.CopyLayerMask(argSourceLayer, this);
+        }
 
-        public abstract ICaptureOneDocument? Document { get; }
+        /// <summary>
+        /// Filling rasterizes the mask. A callback that returns false refuses it and leaves the
+        /// mask as it is; a null callback approves.
+        /// </summary>
+        public void FillMask(ICoreVariant argVariant, Func<bool>? argApproveMaskRasterizationCallback)
+        {
+            if (argApproveMaskRasterizationCallback?.Invoke() == false) return;
+            argVariant.CoreImage?.FillLayerMask(this);
+        }
 
-        public abstract CoProcessingEngine ProcessingEngine { get; }
+        public void InvertMask(ICoreVariant argVariant)
+        {
+            argVariant.CoreImage?.InvertLayerMask(this);
+        }
+
+        public void RasterizeMask(ICoreVariant argVariant, bool argIsPreview)
+        {
+            argVariant.CoreImage?.RasterizeLayerMask(this, argIsPreview);
+        }
+
+        public void ClearMask(ICoreVariant argVariant, IMessageBus? argMessageBus)
+        {
+            argVariant.CoreImage?.ClearLayerMask(this);
+        }
+
+        /// <summary>
+        /// The variant the layer belongs to.
+        /// </summary>
+        public ICoreVariant? Variant { get; }
+
+        public bool TryGetValue<T>(string argPropertyName, out T argValue)
+        {
+            if (m_values.TryGetValue(argPropertyName, out var value) && value is T typedValue)
+            {
+                argValue = typedValue;
+                return true;
+            }
+
+            argValue = default!;
+            return false;
+        }
+
+        public T GetValue<T>(string argPropertyName)
+        {
+            TryGetValue(argPropertyName, out T value);
+            return value;
+        }
+
+        public void SetValue<T>(string argPropertyName, T argValue)
+        {
+            m_values[argPropertyName] = argValue;
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(argPropertyName));
+        }
+
+        public ColorRGB CalculatedDehazeColor => GetValue<ColorRGB>(DehazePropertiesProvider.CalculatedDehazeColorPropertyName);
+
+        public ColorRGB DehazeColor
+        {
+            get => GetValue<ColorRGB>(DehazePropertiesProvider.DehazeColorPropertyName);
+            set => SetValue(DehazePropertiesProvider.DehazeColorPropertyName, value);
+        }
+
+        ICoreImage? ICoreVariant.CoreImage => Variant?.CoreImage;
+
+        IVariantSettings ICoreVariant.Settings => Variant!.Settings;
+
+        ILocalAdjustmentsLayerCollection ICoreVariant.LocalAdjustmentsLayers => Variant!.LocalAdjustmentsLayers;
+
+        IUndoManager ICoreVariant.UndoManager => Variant!.UndoManager;
+
+        ICaptureOneDocument? ICoreVariant.Document => Variant?.Document;
+
+        CoProcessingEngine ICoreVariant.ProcessingEngine => Variant?.ProcessingEngine ?? CoProcessingEngine.None;
     }
 }

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 
 using GARTARO.C1.Common;
+using GARTARO.C1.Core.LocalAdjustments;
 
 namespace GARTARO.C1.Core
 {
@@ -28,5 +29,14 @@ namespace GARTARO.C1.Core
         string PathToImageDirectory { get; }
 
         IFileNode? ImageFileNode { get; }
+        void FillLayerMask(CoreLocalAdjustmentsLayer argLayer);
+
+        void ClearLayerMask(CoreLocalAdjustmentsLayer argLayer);
+
+        void InvertLayerMask(CoreLocalAdjustmentsLayer argLayer);
+
+        void RasterizeLayerMask(CoreLocalAdjustmentsLayer argLayer, bool argIsPreview);
+
+        void CopyLayerMask(CoreLocalAdjustmentsLayer argSourceLayer, CoreLocalAdjustmentsLayer argTargetLayer);
     }
 }

@@ -5,6 +5,9 @@ namespace GARTARO.C1.Core
     /// </summary>
     public interface IVariant : ICoreVariant
     {
+        /// <summary>
+        /// The image the variant belongs to.
+        /// </summary>
         IImage? Image { get; }
     }
 }

@@ -17,5 +17,8 @@ namespace GARTARO.C1.Localization
         public static string CAPTURE_FOLDER => "Capture Folder";
         public static string TITLE_SELECTS_FOLDER => "Selects Folder";
         public static string OUTPUT_FOLDER => "Output Folder";
+        public static string ADJUST_METHOD => "Adjust";
+        public static string CLONE_METHOD_CLONE => "Clone";
+        public static string CLONE_METHOD_HEAL => "Heal";
     }
 }
