@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using GARTARO.C1.Framework.Messaging;
 
 namespace GARTARO.C1.Core.ModelEntities
@@ -12,5 +14,23 @@ namespace GARTARO.C1.Core.ModelEntities
         ICollectionSelection? PrimarySelectedCollectionSelection { get; }
 
         IMessageBus MessageBus { get; }
+
+        Guid UUID { get; }
+
+        string Name { get; }
+
+        /// <summary>
+        /// The root-level collections of the document.
+        /// </summary>
+        IEnumerable<ICollection> Collections { get; }
+
+        /// <summary>
+        /// True once the document's collections are loaded; <see cref="CollectionsLoadedEvent"/> is raised then.
+        /// </summary>
+        bool CollectionsLoaded { get; }
+
+        event EventHandler CollectionsLoadedEvent;
+
+        IEnumerable<ICollection> GetAllCollections(bool argIncludeSmartAlbums, bool argRecursive);
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace GARTARO.C1.Core.ModelEntities
 {
     /// <summary>
@@ -5,5 +7,20 @@ namespace GARTARO.C1.Core.ModelEntities
     /// </summary>
     public interface ICollection
     {
+        string CloudId { get; }
+
+        string Name { get; }
+
+        /// <summary>
+        /// True while the collection is shared by a live session.
+        /// </summary>
+        bool IsSharedOnline { get; set; }
+
+        bool IsDisposed { get; }
+
+        /// <summary>
+        /// The child collections; <c>null</c> or empty for a collection without children.
+        /// </summary>
+        IEnumerable<ICollection>? Collections { get; }
     }
 }

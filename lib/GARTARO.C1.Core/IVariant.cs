@@ -1,3 +1,5 @@
+using System.Drawing;
+
 namespace GARTARO.C1.Core
 {
     /// <summary>
@@ -5,5 +7,11 @@ namespace GARTARO.C1.Core
     /// </summary>
     public interface IVariant : ICoreVariant
     {
+        string UUID { get; }
+
+        /// <summary>
+        /// The size of the variant's image in pixels.
+        /// </summary>
+        Size ImageDimensions { get; }
     }
 }

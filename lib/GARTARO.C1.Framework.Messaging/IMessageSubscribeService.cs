@@ -14,5 +14,8 @@ namespace GARTARO.C1.Framework.Messaging
 
         /// <summary>Unsubscribes the handler from every message type it handles.</summary>
         void UnsubscribeAll(IIdentifiable argSubscriber);
+
+        /// <summary>Subscribes the handler to the messages of type <typeparamref name="TMessage"/> posted under the key.</summary>
+        void Subscribe<TMessage, TKey>(IHandleMessage<TMessage> argHandler, TKey argKey);
     }
 }

@@ -5,5 +5,7 @@ namespace GARTARO.C1.Localization
     /// </summary>
     public static class I18N
     {
+        public static string ALBUMS => "Albums";
+        public static string FAVORITE_FOLDERS => "Favorite folders";
     }
 }

@@ -17,11 +17,11 @@ namespace GARTARO.C1.ViewModels.Sync
         /// removed, so a collected instance leaves a dead entry behind.
         /// </summary>
         private static Dictionary<nint,System.WeakReference<SyncCoreGlobalHandler>> m_allInstances = new Dictionary<nint, System.WeakReference<SyncCoreGlobalHandler>>();
-        private static nint m_instanceIdentifier = nint.Zero;
+        private static nint m_instanceIdentifier = IntPtr.Zero;
         private readonly Dispatcher m_mainThreadDispatcher;
-        private nint m_nextTimerId = nint.Zero;
+        private nint m_nextTimerId = IntPtr.Zero;
         private readonly Dictionary<nint, DispatcherTimer> m_timers = new Dictionary<nint, DispatcherTimer>();
-        private nint m_thisIdentifier = nint.Zero;
+        private nint m_thisIdentifier = IntPtr.Zero;
 
         public SyncCoreGlobalHandler(Dispatcher argMainThreadDispatcher)
         {
@@ -77,14 +77,14 @@ namespace GARTARO.C1.ViewModels.Sync
         {
             if (!m_allInstances[argThisIdentifier].TryGetTarget(out SyncCoreGlobalHandler scgh))
             {
-                return nint.Zero;
+                return IntPtr.Zero;
             }
            return scgh.CreateTimer(argRepeats, argIntervalMs, argCallback, argContext);
         }
         
         public nint CreateTimer(bool argRepeats, long argIntervalMs, SyncCore.GeneralCallbackFnType argCallback, nint argContext)
         {
-            nint timerId = nint.Zero;
+            nint timerId = IntPtr.Zero;
             // Invoke is synchronous, so timerId has been assigned before it is returned. Creating
             // the DispatcherTimer on the dispatcher thread ties its ticks to that thread.
             m_mainThreadDispatcher.Invoke(() =>

@@ -7,6 +7,7 @@ using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Media;
 using BriviVel.Cloud;
+using CaptureOne.Cloud;
 using Google.Protobuf;
 using GARTARO.C1.Cloud.Fetcher;
 using GARTARO.C1.Core;
@@ -23,7 +24,7 @@ namespace GARTARO.C1.ViewModels.Components.BriviVelLive;
 /// </summary>
 public interface IBriviVelLivePopupManager : IDisposable
 {
-    IBriviVelDocument Document { get; }
+    ICaptureOneDocument Document { get; }
     IEnumerable<CloudSession> LiveSessionsList { get; }
     IEnumerable<CloudProject> LiveProjectsList { get; }
     IEnumerable<CloudSession> LiveChildSessionsList { get; }

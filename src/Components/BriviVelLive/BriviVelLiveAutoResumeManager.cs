@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Timers;
 using BriviVel.Cloud;
+using CaptureOne.Cloud;
 using Microsoft.IdentityModel.Tokens;
 using GARTARO.C1.Cloud;
 using GARTARO.C1.Cloud.BriviVelLive;

@@ -9,15 +9,16 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
+using GARTARO.C1.ViewModels.Components.BriviVelLive;
 
 namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 {
     public abstract partial class CaptureOneLiveItemViewModel : ViewModelBase, IHandleMessage<COLiveProgressUpdatedMessage>, IIdentifiable
     {
-        protected readonly ICaptureOneLivePopupManager m_captureOneLivePopupManager;
+        protected readonly IBriviVelLivePopupManager m_captureOneLivePopupManager;
         protected readonly IMessageBus m_messageBus;
         protected Action<string, string> m_openAccessManagement; 
-        protected CaptureOneLiveItemState m_liveSessionState;
+        protected BriviVelLiveItemState m_liveSessionState;
         protected Func<bool> m_displayStopSharingWarning;
         protected string m_stopResumeButtonContent = Localize.STOP_BUTTON_CAPTUREONE_LIVE_TOOL;
         protected ImageSource m_thumbnailBitmap;
@@ -27,7 +28,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         protected bool m_isStopResumeButtonEnabled;
         protected bool m_isManageAccessButtonEnabled;
 
-        protected readonly ICaptureOneLiveDispatcher m_captureOneLiveDispatcher;
+        protected readonly IBriviVelLiveDispatcher m_captureOneLiveDispatcher;
 
         protected Dictionary<string, string> m_analyticsCustomHeader; 
 
@@ -47,7 +48,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             protected set { NotifyIfValueChanged(value, ref m_stopResumeButtonContent); }
         }
 
-        public CaptureOneLiveItemState LiveSessionState
+        public BriviVelLiveItemState LiveSessionState
         {
             get { return m_liveSessionState; }
             protected set
@@ -83,6 +84,11 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         /// null and no warning, the overlay is hidden.
         /// </summary>
         public bool IsOverlayVisible => IsProgressPieVisible || IsWarningIconVisible;
+
+        /// <summary>
+        /// The progress pie is shown while a progress value is known.
+        /// </summary>
+        public bool IsProgressPieVisible => Progress != null;
 
         public bool IsWarningIconVisible
         {
@@ -176,11 +182,11 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         public ICommand ErrorIconCommand { get; }
 
         public CaptureOneLiveItemViewModel(
-            ICaptureOneLivePopupManager argCaptureOneLivePopupManager,
+            IBriviVelLivePopupManager argCaptureOneLivePopupManager,
             IMessageBus argMessageBus,
             Func<bool> argDisplayStopSharingWarning,
-            CaptureOneLiveItemState argState,
-            ICaptureOneLiveDispatcher argCaptureOneLiveDispatcher,
+            BriviVelLiveItemState argState,
+            IBriviVelLiveDispatcher argCaptureOneLiveDispatcher,
             Dictionary<string, string> argAnalyticsCustomHeader = null)
         {
             m_captureOneLiveDispatcher = argCaptureOneLiveDispatcher;

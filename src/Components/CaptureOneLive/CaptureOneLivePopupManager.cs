@@ -19,10 +19,11 @@ using GARTARO.C1.Framework.Extensions;
 using static GARTARO.C1.Framework.Log;
 using GARTARO.C1.IdentityManagement;
 using GARTARO.C1.Localization;
+using GARTARO.C1.ViewModels.Components.BriviVelLive;
 
 namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 {
-    public class CaptureOneLivePopupManager : ICaptureOneLivePopupManager, IDisposable
+    public class CaptureOneLivePopupManager : IBriviVelLivePopupManager, IDisposable
     {
         private const string c_toolbarLiveItemId = "toolStripButtonCaptureOneLive";
 
@@ -36,15 +37,15 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 
         private SynchronizedCollection<CloudSession> m_childSessionsList;
 
-        public ICaptureOneLiveUserAnalytics CaptureOneLiveUserAnalytics { get; set; }
+        public IBriviVelLiveUserAnalytics BriviVelLiveUserAnalytics { get; set; }
 
         private readonly Func<ICollectionsCollection, IAlbumCollection> m_newAlbumAction;
 
-        private readonly Func<ICollection, IDestinationProcessingSettings, string, ICaptureOneLiveSessionManager> m_captureOneLiveSessionManagerFactory;
+        private readonly Func<ICollection, IDestinationProcessingSettings, string, IBriviVelLiveSessionManager> m_captureOneLiveSessionManagerFactory;
 
-        private readonly ICaptureOneLiveMessagePresenter m_messagePresenter;
+        private readonly IBriviVelLiveMessagePresenter m_messagePresenter;
 
-        private readonly ICaptureOneLiveAccessManagementPresenter m_captureOneLiveAccessManagementPresenter;
+        private readonly IBriviVelLiveAccessManagementPresenter m_captureOneLiveAccessManagementPresenter;
 
         /// <summary>
         /// One subscriber id is used by all session managers this instance creates.
@@ -65,13 +66,13 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 
         private Func<ICaptureOneDocument, IToolbarActionsProvider> m_toolbarActionsProviderGetter;
 
-        private ICaptureOneLiveAutoResumeManager m_autoResumeManager;
+        private IBriviVelLiveAutoResumeManager m_autoResumeManager;
 
         private System.Timers.Timer m_statusTimer;
 
         private IDestinationProcessingSettings m_selectedProcessRecipe;
 
-        private ICaptureOneLiveAppSettingsBridge m_captureOneLiveAppSettings;
+        private IBriviVelLiveAppSettingsBridge m_captureOneLiveAppSettings;
 
         private System.Threading.CancellationTokenSource m_fetcherTaskCancelation;
 
@@ -87,7 +88,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             }
         }
 
-        public Func<ICollection, IDestinationProcessingSettings, string, ICaptureOneLiveSessionManager> SessionManagerFactory
+        public Func<ICollection, IDestinationProcessingSettings, string, IBriviVelLiveSessionManager> SessionManagerFactory
         {
             get
             {
@@ -95,14 +96,14 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             }
         }
 
-        private IDictionary<string, ICaptureOneLiveSessionManager> m_sessionManagersDictionary { get; } = new ConcurrentDictionary<string, ICaptureOneLiveSessionManager>();
+        private IDictionary<string, IBriviVelLiveSessionManager> m_sessionManagersDictionary { get; } = new ConcurrentDictionary<string, IBriviVelLiveSessionManager>();
 
         public ICaptureOneDocument Document
         {
             get; 
         }
 
-        public ICaptureOneLiveMessagePresenter MessagePresenter
+        public IBriviVelLiveMessagePresenter MessagePresenter
         {
             get
             {
@@ -134,9 +135,9 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             }
         }
 
-        private IDictionary<string, ICaptureOneLiveCollection> m_cloudCollectionsDictionary { get; } = new ConcurrentDictionary<string, ICaptureOneLiveCollection>();
+        private IDictionary<string, IBriviVelLiveCollection> m_cloudCollectionsDictionary { get; } = new ConcurrentDictionary<string, IBriviVelLiveCollection>();
 
-        private IDictionary<ProjectType, ICaptureOneLiveCollection> m_cloudProjectCollectionsDictionary { get; } = new ConcurrentDictionary<ProjectType, ICaptureOneLiveCollection>();
+        private IDictionary<ProjectType, IBriviVelLiveCollection> m_cloudProjectCollectionsDictionary { get; } = new ConcurrentDictionary<ProjectType, IBriviVelLiveCollection>();
 
         public event System.EventHandler LiveSessionsListChanged;
 
@@ -196,7 +197,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 if (FindRecipeAttachedToSession(m_selectedProcessRecipe?.Name) == null)
                 {
                     m_selectedProcessRecipe = null;
-                    m_captureOneLiveAppSettings.CaptureOneLiveRecipeName = string.Empty;
+                    m_captureOneLiveAppSettings.BriviVelLiveRecipeName = string.Empty;
                 }
                 return m_selectedProcessRecipe;
             }
@@ -205,7 +206,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 if (m_selectedProcessRecipe != value)
                 {
                     m_selectedProcessRecipe = value;
-                    m_captureOneLiveAppSettings.CaptureOneLiveRecipeName = m_selectedProcessRecipe != null ? m_selectedProcessRecipe.Name : string.Empty;
+                    m_captureOneLiveAppSettings.BriviVelLiveRecipeName = m_selectedProcessRecipe != null ? m_selectedProcessRecipe.Name : string.Empty;
                 }
             }
         }
@@ -215,9 +216,9 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             return m_destinationProvider.Destinations.FirstOrDefault((IDestinationProcessingSettings recipe) => recipe.Name == argRecipeName);
         }
 
-        private ICaptureOneLiveDispatcher m_captureOneLiveDispatcher;
+        private IBriviVelLiveDispatcher m_captureOneLiveDispatcher;
 
-        public CaptureOneLivePopupManager(ICaptureOneDocument argDocument, IDestinationProcessingSettingsProvider argDestinationProvider, ICaptureOneLiveAppSettingsBridge argCaptureOneLiveAppSettings, ILiveFetcher argLiveFetcher, Func<ICollection, IDestinationProcessingSettings, string, ICaptureOneLiveSessionManager> argCaptureOneLiveSessionManagerFactory, Func<ICollectionsCollection, IAlbumCollection> argNewAlbumAction, Func<ICaptureOneDocument, IToolbarActionsProvider> argToolbarActionsProviderGetter, ICaptureOneLiveMessagePresenter argMessagePresenter, ICaptureOneLiveAccessManagementPresenter argCaptureOneLiveAccessManagementPresenter, ICaptureOneLiveAutoResumeManager argAutoResumeManager, ICaptureOneLiveDispatcher argCaptureOneLiveDispatcher, ICaptureOneLiveUserAnalytics argCaptureOneLiveUserAnalytics)
+        public CaptureOneLivePopupManager(ICaptureOneDocument argDocument, IDestinationProcessingSettingsProvider argDestinationProvider, IBriviVelLiveAppSettingsBridge argCaptureOneLiveAppSettings, ILiveFetcher argLiveFetcher, Func<ICollection, IDestinationProcessingSettings, string, IBriviVelLiveSessionManager> argCaptureOneLiveSessionManagerFactory, Func<ICollectionsCollection, IAlbumCollection> argNewAlbumAction, Func<ICaptureOneDocument, IToolbarActionsProvider> argToolbarActionsProviderGetter, IBriviVelLiveMessagePresenter argMessagePresenter, IBriviVelLiveAccessManagementPresenter argCaptureOneLiveAccessManagementPresenter, IBriviVelLiveAutoResumeManager argAutoResumeManager, IBriviVelLiveDispatcher argCaptureOneLiveDispatcher, IBriviVelLiveUserAnalytics argCaptureOneLiveUserAnalytics)
         {
             m_liveSessionsList = new SynchronizedCollection<CloudSession>();
             m_liveProjectsList = new SynchronizedCollection<CloudProject>();
@@ -240,9 +241,9 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             SelectedProject = "";
             ShouldDisplayError = false;
             // The stored recipe is restored only if it still exists and has a watermark.
-            SelectedProcessRecipe = m_destinationProvider.Destinations.FirstOrDefault((IDestinationProcessingSettings x) => x.Name == m_captureOneLiveAppSettings.CaptureOneLiveRecipeName && x.WatermarkType != WatermarkType.None);
+            SelectedProcessRecipe = m_destinationProvider.Destinations.FirstOrDefault((IDestinationProcessingSettings x) => x.Name == m_captureOneLiveAppSettings.BriviVelLiveRecipeName && x.WatermarkType != WatermarkType.None);
             m_captureOneLiveAccessManagementPresenter = argCaptureOneLiveAccessManagementPresenter;
-            CaptureOneLiveUserAnalytics = argCaptureOneLiveUserAnalytics;
+            BriviVelLiveUserAnalytics = argCaptureOneLiveUserAnalytics;
 
             Action<CloudSession, Action, Action> onResumeSession = (CloudSession cloudSession, Action onSuccess, Action onError) =>
             {
@@ -259,7 +260,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             m_autoResumeManager.GetAvailableFeatures = getAvailableFeatures;
             // Auto-resume is skipped under the test framework. It waits for collections to load,
             // because resume matches sessions to collections.
-            if (!Framework.TestFrameworkServiceLocator.TestFrameworkServiceLocator.IsInitialized && m_captureOneLiveAppSettings.CaptureOneLiveAutoResumeEnabled)
+            if (!Framework.TestFrameworkServiceLocator.TestFrameworkServiceLocator.IsInitialized && m_captureOneLiveAppSettings.BriviVelLiveAutoResumeEnabled)
             {
                 if (Document.CollectionsLoaded)
                 {
@@ -290,12 +291,12 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             if (isLive == false && m_captureOneLiveAppSettings.WarnWhenLiveNotPartOfToolbar)
             {
                 var (addButtonToToolbar, doNotShowAgain) = m_messagePresenter.DisplayAddLiveToolToToolbarDialog();
-                CaptureOneLiveUserAnalytics?.TrackAddingLiveToToolbarDialogShown();
+                BriviVelLiveUserAnalytics?.TrackAddingLiveToToolbarDialogShown();
                 // The warning keeps showing until the user ticks "do not show again".
                 m_captureOneLiveAppSettings.WarnWhenLiveNotPartOfToolbar = !doNotShowAgain;
                 if (addButtonToToolbar)
                 {
-                    CaptureOneLiveUserAnalytics?.TrackAddingLiveToToolbarConfirmed();
+                    BriviVelLiveUserAnalytics?.TrackAddingLiveToToolbarConfirmed();
                     toolbarActionsProvider.InsertToolInToolbar(c_toolbarLiveItemId, c_toolbarLiveDefaultPosition);
                 }
             }
@@ -308,12 +309,12 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             InitSessionCreate();
             if (CollectionIsSharable(argCollection) == false)
             {
-                m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(CloudFetcherError.Unknown, Localize.START_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
+                m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(CloudFetcherError.Unknown, Localize.START_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
                 argOnError.Invoke();
                 return;
             }
 
-            ICaptureOneLiveSessionManager sessionManager = m_captureOneLiveSessionManagerFactory(argCollection, SelectedProcessRecipe, m_subscribersUuid);
+            IBriviVelLiveSessionManager sessionManager = m_captureOneLiveSessionManagerFactory(argCollection, SelectedProcessRecipe, m_subscribersUuid);
             UpdateCloudCollectionIsLoading(argCollection.CloudId, true);
 
             // The parent type is computed only when no parent UUID is supplied. With an explicit
@@ -370,12 +371,12 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                     if (m_messagePresenter.DisplayUpgradeToShareAlert())
                     {
                         NavigateToUpgrade();
-                        CaptureOneLiveUserAnalytics?.TrackUpgradeLinkClickedFromDialog();
+                        BriviVelLiveUserAnalytics?.TrackUpgradeLinkClickedFromDialog();
                     }
                 }
                 else
                 {
-                    m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(argCloudFetcherError, Localize.START_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
+                    m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(argCloudFetcherError, Localize.START_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
                 }
             };
 
@@ -434,7 +435,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 LogLine(TraceLevel.Info, TraceTag.Default, $"Capture One Live: Failed to stop COL project {argUuid}, reason: {argCloudFetcherError.ErrorCode}, reference: {argCloudFetcherError.ErrorRefID}.");
                 argOnError.Invoke();
                 UpdateProjectCollectionIsLoading(projectType, false);
-                m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(argCloudFetcherError, Localize.STOP_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
+                m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(argCloudFetcherError, Localize.STOP_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
             };
 
             Action<ProjectDeleteResponse> onSuccess = (ProjectDeleteResponse argResponse) =>
@@ -457,7 +458,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         {
             LogLine(TraceLevel.Info, TraceTag.Default, "Capture One Live: Stopping COL session " + argLiveSessionUuid + ".");
 
-            ICaptureOneLiveSessionManager sessionManager;
+            IBriviVelLiveSessionManager sessionManager;
             // A session with no local manager was not resumed in this document. It is deleted
             // through a temporary manager instead.
             if (!m_sessionManagersDictionary.TryGetValue(argLiveSessionUuid, out sessionManager))
@@ -486,7 +487,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 {
                     UpdateCloudCollectionIsLoading(cloudId, false);
                 }
-                m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(argCloudFetcherError, Localize.STOP_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
+                m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(argCloudFetcherError, Localize.STOP_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
             };
 
             Action onSuccess = () =>
@@ -520,13 +521,13 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 
             // A manager created without a collection or recipe is enough to delete by UUID. It is
             // disposed once the delete completes.
-            using (ICaptureOneLiveSessionManager sessionManager = m_captureOneLiveSessionManagerFactory(null, null, m_subscribersUuid))
+            using (IBriviVelLiveSessionManager sessionManager = m_captureOneLiveSessionManagerFactory(null, null, m_subscribersUuid))
             {
                 Action<CloudFetcherError> onError = (CloudFetcherError argCloudFetcherError) =>
                 {
                     LogLine(TraceLevel.Info, TraceTag.Default, $"Capture One Live: Failed to stop inactive COL session {argLiveSessionUuid}, reason: {argCloudFetcherError.ErrorCode}, reference: {argCloudFetcherError.ErrorRefID}.");
                     argOnError.Invoke();
-                    m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(argCloudFetcherError, Localize.STOP_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
+                    m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(argCloudFetcherError, Localize.STOP_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
                 };
 
                 Action onSuccess = () =>
@@ -601,7 +602,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 
         private void RemoveSessionsOfProjectFromList(string argProjectUuid)
         {
-            foreach (ICaptureOneLiveCollection cloudCollection in m_cloudCollectionsDictionary.Values.Where(argCloudCollection => argCloudCollection.ParentUuid == argProjectUuid))
+            foreach (IBriviVelLiveCollection cloudCollection in m_cloudCollectionsDictionary.Values.Where(argCloudCollection => argCloudCollection.ParentUuid == argProjectUuid))
             {
                 string cloudUuid = cloudCollection.CloudUuid;
                 if (cloudUuid == null)
@@ -611,7 +612,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 else
                 {
                     RemoveLiveSessionFromList(cloudUuid);
-                    if (m_sessionManagersDictionary.TryGetValue(cloudUuid, out ICaptureOneLiveSessionManager sessionManager))
+                    if (m_sessionManagersDictionary.TryGetValue(cloudUuid, out IBriviVelLiveSessionManager sessionManager))
                     {
                         sessionManager?.Dispose();
                         m_sessionManagersDictionary.Remove(cloudUuid);
@@ -668,7 +669,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 }
                 destinationProcessingSettings = SelectedProcessRecipe;
             }
-            ICaptureOneLiveSessionManager sessionManager = m_captureOneLiveSessionManagerFactory(argCollection, destinationProcessingSettings, m_subscribersUuid);
+            IBriviVelLiveSessionManager sessionManager = m_captureOneLiveSessionManagerFactory(argCollection, destinationProcessingSettings, m_subscribersUuid);
             // The manager is registered before the request. While it is pending,
             // GetLiveSessionItemState reports the session through this manager rather than as
             // Resume.
@@ -698,7 +699,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                     }
                 }
                 LiveSessionsListChanged?.Invoke(this, EventArgs.Empty);
-                m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(argCloudFetcherError, Localize.RESUME_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
+                m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(argCloudFetcherError, Localize.RESUME_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
             };
 
             Action<CloudSession> onSuccess = (CloudSession argResumedSession) =>
@@ -773,12 +774,12 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                     if (m_messagePresenter.DisplayUpgradeToShareAlert())
                     {
                         NavigateToUpgrade();
-                        CaptureOneLiveUserAnalytics?.TrackUpgradeLinkClickedFromDialog();
+                        BriviVelLiveUserAnalytics?.TrackUpgradeLinkClickedFromDialog();
                     }
                 }
                 else
                 {
-                    m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(argCloudFetcherError, Localize.START_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
+                    m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(argCloudFetcherError, Localize.START_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
                 }
             };
 
@@ -809,7 +810,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 LogLine(TraceLevel.Info, TraceTag.Default, $"Capture One Live: Failed to list all COL sessions, reason: {argCloudFetcherError.ErrorCode}, reference: {argCloudFetcherError.ErrorRefID}.");
                 argOnError.Invoke();
                 m_sessionListNextToken = string.Empty;
-                m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(argCloudFetcherError);
+                m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(argCloudFetcherError);
             };
 
             Action<CloudSessionListResponse> onSuccess = (CloudSessionListResponse argResponse) =>
@@ -861,7 +862,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 LogLine(TraceLevel.Info, TraceTag.Default, $"Capture One Live: Failed to list all COL projects, reason: {argCloudFetcherError.ErrorCode}, reference: {argCloudFetcherError.ErrorRefID}.");
                 argOnError.Invoke();
                 m_projectListNextToken = string.Empty;
-                m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(argCloudFetcherError);
+                m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(argCloudFetcherError);
             };
 
             Action<ProjectListResponse> onSuccess = (ProjectListResponse argResponse) =>
@@ -907,7 +908,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 LogLine(TraceLevel.Info, TraceTag.Default, $"Capture One Live: Failed to list child sessions, reason: {argCloudFetcherError.ErrorCode}, reference: {argCloudFetcherError.ErrorRefID}.");
                 argOnError.Invoke();
                 m_childListNextToken = string.Empty;
-                m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(argCloudFetcherError);
+                m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(argCloudFetcherError);
             };
 
             Action<CloudSessionListResponse> onSuccess = (CloudSessionListResponse argResponse) =>
@@ -1013,7 +1014,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         private void InitSessionCreate()
         {
             // Starting a share turns auto-resume on.
-            m_captureOneLiveAppSettings.CaptureOneLiveAutoResumeEnabled = true;
+            m_captureOneLiveAppSettings.BriviVelLiveAutoResumeEnabled = true;
             AddLiveToolInToolbarIfNeeded();
             // Without the watermark feature, no recipe may be attached to new sessions.
             if (!IsWatermarkEnabled)
@@ -1031,7 +1032,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             Action<CloudFetcherError> onError = (CloudFetcherError argCloudFetcherError) =>
             {
                 LiveSessionsListChanged?.Invoke(this, EventArgs.Empty);
-                m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(argCloudFetcherError, Localize.START_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
+                m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(argCloudFetcherError, Localize.START_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
             };
 
             Action<BulkSessionCreateResponse> onSuccess = (BulkSessionCreateResponse argResponse) =>
@@ -1048,7 +1049,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                     // can succeed while others fail.
                     if (m_liveFetcher.IsSuccessfulStatus((HttpStatusCode)cloudSessionResponse.StatusCode))
                     {
-                        ICaptureOneLiveSessionManager sessionManager = m_captureOneLiveSessionManagerFactory(collection, SelectedProcessRecipe, m_subscribersUuid);
+                        IBriviVelLiveSessionManager sessionManager = m_captureOneLiveSessionManagerFactory(collection, SelectedProcessRecipe, m_subscribersUuid);
                         Action<CloudFetcherError> errorFinal = (CloudFetcherError argCloudFetcherError) =>
                         {
                             // If any manager lacks a LiveSession after setup fails, those managers
@@ -1075,7 +1076,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                             }
                             LiveSessionsListChanged?.Invoke(this, EventArgs.Empty);
 
-                            m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(argCloudFetcherError, Localize.START_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
+                            m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(argCloudFetcherError, Localize.START_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
                         };
                         sessionManager.SetupAfterSessionsCreated(cloudSessionResponse.CloudSession, errorFinal, argResponse.Signalr);
 
@@ -1122,7 +1123,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                         // The per-item HTTP status code is reused as the ErrorCode value for the
                         // dialog.
                         var error = new CloudFetcherError((ErrorCode)cloudSessionResponse.StatusCode);
-                        m_messagePresenter.ThrottledDisplayCaptureOneLiveErrorDialog(error, Localize.START_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
+                        m_messagePresenter.ThrottledDisplayBriviVelLiveErrorDialog(error, Localize.START_ERROR_TITLE_CAPTUREONE_LIVE_TOOL);
                     }
                 }
             };
@@ -1141,7 +1142,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                     DisplayName = x.Name
                 }));
 
-            await m_liveFetcher.BulkCreate(bulkSessionCreateRequest, onSuccess, onError);
+            await m_liveFetcher.BulkCreate(bulkSessionCreateRequest, onSuccess, onError, argAnalyticsCustomHeader);
         }
 
         public void ResetChildSessionsList()
@@ -1295,28 +1296,28 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             IsWatermarkEnabled = IsManageAccessEnabled;
         }
 
-        public CaptureOneLiveItemState GetLiveSessionItemState(CloudSession argLiveSession)
+        public BriviVelLiveItemState GetLiveSessionItemState(CloudSession argLiveSession)
         {
             // Sessions that belong to another document are shown as inactive.
             if (argLiveSession.ResourceUuid != Document.UUID.ToString())
             {
-                return CaptureOneLiveItemState.Inactive;
+                return BriviVelLiveItemState.Inactive;
             }
-            ICaptureOneLiveSessionManager value;
+            IBriviVelLiveSessionManager value;
             if (m_sessionManagersDictionary.TryGetValue(argLiveSession.Uuid, out value))
             {
                 if (!value.IsResuming)
                 {
-                    return CaptureOneLiveItemState.Active;
+                    return BriviVelLiveItemState.Active;
                 }
-                return CaptureOneLiveItemState.Resuming;
+                return BriviVelLiveItemState.Resuming;
             }
-            return CaptureOneLiveItemState.Resume;
+            return BriviVelLiveItemState.Resume;
         }
 
-        public CaptureOneLiveItemState GetLiveProjectItemState(CloudProject argLiveProject)
+        public BriviVelLiveItemState GetLiveProjectItemState(CloudProject argLiveProject)
         {
-            return CaptureOneLiveItemState.Active;
+            return BriviVelLiveItemState.Active;
         }
 
         private void AddSessionCollections<T>(List<ICollection> argCollectionList) where T : ICollection
@@ -1376,14 +1377,14 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         /// </summary>
         private async void SetStatusOfCollection(ICollection argCollection)
         {
-            ICaptureOneLiveCollection.CaptureOneLiveSharingStatus status;
+            IBriviVelLiveCollection.BriviVelLiveSharingStatus status;
             List<string> uuids = m_sessionManagersDictionary.Keys.ToList();
 
             if (!m_cloudCollectionsDictionary.ContainsKey(argCollection.CloudId))
             {
-                m_cloudCollectionsDictionary[argCollection.CloudId] = new CaptureOneLiveCollection();
+                m_cloudCollectionsDictionary[argCollection.CloudId] = new BriviVelLiveCollection();
             }
-            ICaptureOneLiveCollection cloudCollection = m_cloudCollectionsDictionary[argCollection.CloudId];
+            IBriviVelLiveCollection cloudCollection = m_cloudCollectionsDictionary[argCollection.CloudId];
 
             // While a start, stop or resume is pending, its outcome owns the status, so no query
             // is made.
@@ -1396,7 +1397,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             {
                 if (m_sessionManagersDictionary[uuid]?.Collection == argCollection)
                 {
-                    cloudCollection.CloudStatus = ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Online;
+                    cloudCollection.CloudStatus = IBriviVelLiveCollection.BriviVelLiveSharingStatus.Online;
                     return;
                 }
             }
@@ -1404,13 +1405,13 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             {
                 if (argResponse.CloudSession?.Uuid.IsNullOrEmpty() ?? true)
                 {
-                    status = ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Offline;
+                    status = IBriviVelLiveCollection.BriviVelLiveSharingStatus.Offline;
                 }
                 else
                 {
                     // A session on record that is not running locally becomes OfflineWithRecord.
                     // Its identifiers are kept so it can be resumed from the collection.
-                    status = ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.OfflineWithRecord;
+                    status = IBriviVelLiveCollection.BriviVelLiveSharingStatus.OfflineWithRecord;
                     cloudCollection.CloudUuid = argResponse.CloudSession?.Uuid;
                     cloudCollection.ParentUuid = argResponse.CloudSession?.ParentUuid;
                     cloudCollection.CloudResourceUuid = argResponse.CloudSession?.ResourceUuid;
@@ -1421,27 +1422,27 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             };
             Action<CloudFetcherError> onError = (CloudFetcherError argError) =>
             {
-                cloudCollection.CloudStatus = ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Error;
+                cloudCollection.CloudStatus = IBriviVelLiveCollection.BriviVelLiveSharingStatus.Error;
             };
 
             await RetrieveCollectionStatus(argCollection, onSuccess, onError);
         }
 
-        public (bool, ICaptureOneLiveCollection) InitializeStatusOfCollectionAndSubscribeToStatusChangedEvent(ICollection argCollection, EventHandler argEventToSubscribeTo)
+        public (bool, IBriviVelLiveCollection) InitializeStatusOfCollectionAndSubscribeToStatusChangedEvent(ICollection argCollection, EventHandler argEventToSubscribeTo)
         {
             if (!m_cloudCollectionsDictionary.ContainsKey(argCollection.CloudId))
             {
-                m_cloudCollectionsDictionary[argCollection.CloudId] = new CaptureOneLiveCollection();
+                m_cloudCollectionsDictionary[argCollection.CloudId] = new BriviVelLiveCollection();
             }
 
-            ICaptureOneLiveCollection cloudCollection = m_cloudCollectionsDictionary[argCollection.CloudId];
+            IBriviVelLiveCollection cloudCollection = m_cloudCollectionsDictionary[argCollection.CloudId];
             cloudCollection.SubscribeToEvent(argEventToSubscribeTo);
             SetStatusOfCollection(argCollection);
 
             // This reflects the state before the asynchronous query finishes. false means the
             // caller must wait for the status event.
-            if (cloudCollection.CloudStatus == ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Initial ||
-                cloudCollection.CloudStatus == ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Error ||
+            if (cloudCollection.CloudStatus == IBriviVelLiveCollection.BriviVelLiveSharingStatus.Initial ||
+                cloudCollection.CloudStatus == IBriviVelLiveCollection.BriviVelLiveSharingStatus.Error ||
                 cloudCollection.Loading)
             {
                 return (false, cloudCollection);
@@ -1453,40 +1454,40 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         {
             if (!m_cloudCollectionsDictionary.ContainsKey(argCloudId))
             {
-                m_cloudCollectionsDictionary[argCloudId] = new CaptureOneLiveCollection();
+                m_cloudCollectionsDictionary[argCloudId] = new BriviVelLiveCollection();
             }
-            ICaptureOneLiveCollection cloudCollection = m_cloudCollectionsDictionary[argCloudId];
+            IBriviVelLiveCollection cloudCollection = m_cloudCollectionsDictionary[argCloudId];
             UpdateCollectionStatus(cloudCollection, argCloudSession);
         }
 
-        private void UpdateCollectionStatus(ICaptureOneLiveCollection argCloudCollection, CloudSession argCloudSession)
+        private void UpdateCollectionStatus(IBriviVelLiveCollection argCloudCollection, CloudSession argCloudSession)
         {
             argCloudCollection.CloudUuid = argCloudSession?.Uuid;
             argCloudCollection.ParentUuid = argCloudSession?.ParentUuid;
             argCloudCollection.CloudResourceUuid = argCloudSession?.ResourceUuid;
             argCloudCollection.ProcessRecipeName = argCloudSession?.ProcessRecipeName;
-            argCloudCollection.CloudStatus = argCloudSession != null ? ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Online : ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Initial;
+            argCloudCollection.CloudStatus = argCloudSession != null ? IBriviVelLiveCollection.BriviVelLiveSharingStatus.Online : IBriviVelLiveCollection.BriviVelLiveSharingStatus.Initial;
         }
 
         private void UpdateCloudCollectionIsLoading(string argCloudId, bool argIsLoading)
         {
             if (!m_cloudCollectionsDictionary.ContainsKey(argCloudId))
             {
-                m_cloudCollectionsDictionary[argCloudId] = new CaptureOneLiveCollection();
+                m_cloudCollectionsDictionary[argCloudId] = new BriviVelLiveCollection();
             }
             m_cloudCollectionsDictionary[argCloudId].Loading = argIsLoading;
         }
 
         private async void SetStatusOfProject(ProjectType argProjectType)
         {
-            var status = ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Initial;
+            var status = IBriviVelLiveCollection.BriviVelLiveSharingStatus.Initial;
             var liveProjects = m_liveProjectsList.ToList();
 
             if (!m_cloudProjectCollectionsDictionary.ContainsKey(argProjectType))
             {
-                m_cloudProjectCollectionsDictionary[argProjectType] = new CaptureOneLiveCollection();
+                m_cloudProjectCollectionsDictionary[argProjectType] = new BriviVelLiveCollection();
             }
-            ICaptureOneLiveCollection cloudCollection = m_cloudProjectCollectionsDictionary[argProjectType];
+            IBriviVelLiveCollection cloudCollection = m_cloudProjectCollectionsDictionary[argProjectType];
 
             if (cloudCollection.Loading)
             {
@@ -1499,7 +1500,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 // a query.
                 if (liveProject.ProjectType == argProjectType && liveProject.ResourceUuid == Document.UUID.ToString())
                 {
-                    cloudCollection.CloudStatus = ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Online;
+                    cloudCollection.CloudStatus = IBriviVelLiveCollection.BriviVelLiveSharingStatus.Online;
                     return;
                 }
             }
@@ -1508,11 +1509,11 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             {
                 if (argResponse.CloudProject?.Uuid.IsNullOrEmpty() ?? true)
                 {
-                    status = ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Offline;
+                    status = IBriviVelLiveCollection.BriviVelLiveSharingStatus.Offline;
                 }
                 else
                 {
-                    status = ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Online;
+                    status = IBriviVelLiveCollection.BriviVelLiveSharingStatus.Online;
                     cloudCollection.CloudUuid = argResponse.CloudProject?.Uuid;
                     cloudCollection.CloudResourceUuid = argResponse.CloudProject?.ResourceUuid;
                 }
@@ -1521,25 +1522,25 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             };
             Action<CloudFetcherError> onError = (CloudFetcherError argError) =>
             {
-                cloudCollection.CloudStatus = ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Error;
+                cloudCollection.CloudStatus = IBriviVelLiveCollection.BriviVelLiveSharingStatus.Error;
             };
 
             await RetrieveProjectStatus(argProjectType, onSuccess, onError);
         }
 
-        public (bool, ICaptureOneLiveCollection) InitializeStatusOfProjectAndSubscribeToStatusChangedEvent(ProjectType argProjectType, EventHandler argEventToSubscribeTo)
+        public (bool, IBriviVelLiveCollection) InitializeStatusOfProjectAndSubscribeToStatusChangedEvent(ProjectType argProjectType, EventHandler argEventToSubscribeTo)
         {
             if (!m_cloudProjectCollectionsDictionary.ContainsKey(argProjectType))
             {
-                m_cloudProjectCollectionsDictionary[argProjectType] = new CaptureOneLiveCollection();
+                m_cloudProjectCollectionsDictionary[argProjectType] = new BriviVelLiveCollection();
             }
 
-            ICaptureOneLiveCollection cloudCollection = m_cloudProjectCollectionsDictionary[argProjectType];
+            IBriviVelLiveCollection cloudCollection = m_cloudProjectCollectionsDictionary[argProjectType];
             cloudCollection.SubscribeToEvent(argEventToSubscribeTo);
             SetStatusOfProject(argProjectType);
 
-            if (cloudCollection.CloudStatus == ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Initial ||
-                cloudCollection.CloudStatus == ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Error ||
+            if (cloudCollection.CloudStatus == IBriviVelLiveCollection.BriviVelLiveSharingStatus.Initial ||
+                cloudCollection.CloudStatus == IBriviVelLiveCollection.BriviVelLiveSharingStatus.Error ||
                 cloudCollection.Loading)
             {
                 return (false, cloudCollection);
@@ -1551,19 +1552,19 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         {
             if (!m_cloudProjectCollectionsDictionary.ContainsKey(argProjectType))
             {
-                m_cloudProjectCollectionsDictionary[argProjectType] = new CaptureOneLiveCollection();
+                m_cloudProjectCollectionsDictionary[argProjectType] = new BriviVelLiveCollection();
             }
-            ICaptureOneLiveCollection cloudProjectCollection = m_cloudProjectCollectionsDictionary[argProjectType];
+            IBriviVelLiveCollection cloudProjectCollection = m_cloudProjectCollectionsDictionary[argProjectType];
             cloudProjectCollection.CloudUuid = argCloudProject?.Uuid;
             cloudProjectCollection.CloudResourceUuid = argCloudProject?.ResourceUuid;
-            cloudProjectCollection.CloudStatus = argCloudProject != null ? ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Online : ICaptureOneLiveCollection.CaptureOneLiveSharingStatus.Initial;
+            cloudProjectCollection.CloudStatus = argCloudProject != null ? IBriviVelLiveCollection.BriviVelLiveSharingStatus.Online : IBriviVelLiveCollection.BriviVelLiveSharingStatus.Initial;
         }
 
         private void UpdateProjectCollectionIsLoading(ProjectType argProjectType, bool argIsLoading)
         {
             if (!m_cloudProjectCollectionsDictionary.ContainsKey(argProjectType))
             {
-                m_cloudProjectCollectionsDictionary[argProjectType] = new CaptureOneLiveCollection();
+                m_cloudProjectCollectionsDictionary[argProjectType] = new BriviVelLiveCollection();
             }
             m_cloudProjectCollectionsDictionary[argProjectType].Loading = argIsLoading;
         }
@@ -1574,7 +1575,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             {
                 return;
             }
-            ICaptureOneLiveCollection cloudProjectCollection = m_cloudProjectCollectionsDictionary[argProjectType];
+            IBriviVelLiveCollection cloudProjectCollection = m_cloudProjectCollectionsDictionary[argProjectType];
             if (cloudProjectCollection.CloudUuid == null)
             {
                 return;
@@ -1589,7 +1590,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             {
                 return;
             }
-            ICaptureOneLiveCollection cloudCollection = m_cloudCollectionsDictionary[argCollection.CloudId];
+            IBriviVelLiveCollection cloudCollection = m_cloudCollectionsDictionary[argCollection.CloudId];
             if (cloudCollection.CloudUuid == null)
             {
                 return;
@@ -1604,7 +1605,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             {
                 return;
             }
-            ICaptureOneLiveCollection cloudCollection = m_cloudCollectionsDictionary[argCollection.CloudId];
+            IBriviVelLiveCollection cloudCollection = m_cloudCollectionsDictionary[argCollection.CloudId];
             // Both the resource and the session UUID must be known before a resume can be
             // requested.
             if (cloudCollection.CloudResourceUuid == null || cloudCollection.CloudUuid == null)
@@ -1620,7 +1621,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         {
             // The collection must have an entry, because the indexer throws before the null check
             // is reached.
-            ICaptureOneLiveCollection cloudCollection = m_cloudCollectionsDictionary[argCollection.CloudId];
+            IBriviVelLiveCollection cloudCollection = m_cloudCollectionsDictionary[argCollection.CloudId];
             if (cloudCollection is null || cloudCollection.CloudUuid is null)
             {
                 return string.Empty;
@@ -1631,7 +1632,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         public string GetLink(ProjectType argProjectType)
         {
             // The project type must have an entry, because the indexer throws for a missing key.
-            ICaptureOneLiveCollection cloudCollection = m_cloudProjectCollectionsDictionary[argProjectType];
+            IBriviVelLiveCollection cloudCollection = m_cloudProjectCollectionsDictionary[argProjectType];
             if (cloudCollection is null || cloudCollection.CloudUuid is null)
             {
                 return string.Empty;
@@ -1646,7 +1647,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 
         public (int?, bool) GetProgressForSession(string argLiveSessionUUID)
         {
-            ICaptureOneLiveSessionManager sessionManager;
+            IBriviVelLiveSessionManager sessionManager;
             if (!m_sessionManagersDictionary.TryGetValue(argLiveSessionUUID, out sessionManager))
             {
                 // A session with no manager reports no percentage, together with the flag set to
@@ -1662,7 +1663,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             // A project's progress is built from every managed session whose ParentUuid equals the
             // project UUID.
             var progressList = m_sessionManagersDictionary.Values.Where(argSessionManager => argSessionManager.LiveSession?.ParentUuid == argLiveProjectUUID)
-                                                                    .Select((ICaptureOneLiveSessionManager argSessionManager) => argSessionManager.GetProgress());
+                                                                    .Select((IBriviVelLiveSessionManager argSessionManager) => argSessionManager.GetProgress());
             bool hasFailedVariants = false;
             List<int> onlyValidProgresses = new List<int>();
             
@@ -1686,7 +1687,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 
         public void RetryUploadOfVariants(string argCloudSessionUUID)
         {
-            ICaptureOneLiveSessionManager sessionManager;
+            IBriviVelLiveSessionManager sessionManager;
             if(!m_sessionManagersDictionary.TryGetValue(argCloudSessionUUID, out sessionManager))
             {
                 return;
@@ -1710,7 +1711,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 // never overlap.
                 m_statusTimer.Stop();
             }
-            if (m_captureOneLiveAppSettings.CaptureOneLiveAutoResumeEnabled)
+            if (m_captureOneLiveAppSettings.BriviVelLiveAutoResumeEnabled)
             {
                 ShouldDisplayError = false;
                 // The error icon is shown when auto-resume failed, an upload has failed variants,
@@ -1741,7 +1742,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             // Only top-level sessions are inspected here.
             foreach (CloudSession cloudSession in m_liveSessionsList)
             {
-                ICaptureOneLiveSessionManager liveSessionManager;
+                IBriviVelLiveSessionManager liveSessionManager;
                 if (m_sessionManagersDictionary.TryGetValue(cloudSession.Uuid, out liveSessionManager) && liveSessionManager.HasFailedVariants)
                 {
                     hasFailedVariants = true;

@@ -22,6 +22,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
+using GARTARO.C1.ViewModels.Components.BriviVelLive;
 
 namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 {
@@ -32,7 +33,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
     /// </summary>
     public  class CaptureOneLivePopupViewModel : ViewModelBase, IDisposable
     {
-        private ICaptureOneLivePopupManager m_captureOneLivePopupManager;
+        private IBriviVelLivePopupManager m_captureOneLivePopupManager;
 
         private IEnumerable<CaptureOneLiveItemViewModel> m_cloudList = new List<CaptureOneLiveItemViewModel>();
         private IEnumerable<CaptureOneLiveItemViewModel> m_childSessions = new List<CaptureOneLiveItemViewModel>();
@@ -45,7 +46,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         private volatile bool m_projectListHasMore;
         private volatile bool m_childListHasMore;
         private ImageSource m_emptyThumbnail;
-        private readonly ICaptureOneLiveMessagePresenter m_messagePresenter;
+        private readonly IBriviVelLiveMessagePresenter m_messagePresenter;
         private readonly Action m_showErroLog;
 
         private ICollectionMenuHelper m_collectionMenuHelper;
@@ -90,7 +91,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         private GridLength m_childSessionColumnWidth;
 
         private HeaderProcessRecipeMenuItemViewModel m_selectedProcessRecipe;
-        private readonly ICaptureOneLiveDispatcher m_captureOneLiveDispatcher;
+        private readonly IBriviVelLiveDispatcher m_captureOneLiveDispatcher;
         private ICollection m_selectedCollection;
 
         public IEnumerable<CaptureOneLiveItemViewModel> CloudList
@@ -307,10 +308,10 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         public ICommand UpgradeQuotaCommand { get; }
         public ICommand BackToProjectsCommand { get; }
 
-        private ICaptureOneLiveUserAnalytics CaptureOneLiveCustomAnalytics { get; }
+        private IBriviVelLiveUserAnalytics CaptureOneLiveCustomAnalytics { get; }
 
-        public CaptureOneLivePopupViewModel(ICollectionMenuHelper argCollectionMenuHelper, IDestinationProcessingSettingsProvider argDestinationProvider, ICaptureOneLivePopupManager argCaptureOneLivePopupManager, 
-            ImageSource argEmptyThumbnail, ICaptureOneLiveMessagePresenter argMessagePresenter, Action argShowErrorLog, ICaptureOneLiveDispatcher argCaptureOneLiveDispatcher, ICaptureOneLiveUserAnalytics argCaptureOneLiveCustomAnalytics)
+        public CaptureOneLivePopupViewModel(ICollectionMenuHelper argCollectionMenuHelper, IDestinationProcessingSettingsProvider argDestinationProvider, IBriviVelLivePopupManager argCaptureOneLivePopupManager, 
+            ImageSource argEmptyThumbnail, IBriviVelLiveMessagePresenter argMessagePresenter, Action argShowErrorLog, IBriviVelLiveDispatcher argCaptureOneLiveDispatcher, IBriviVelLiveUserAnalytics argCaptureOneLiveCustomAnalytics)
         {
             FixedCollections = new List<CollectionMenuItem>();
             UserCollections = new List<CollectionMenuItem>();
@@ -322,11 +323,11 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             m_captureOneLivePopupManager = argCaptureOneLivePopupManager;
             // Weak subscriptions let the manager's events avoid keeping this popup alive. Dispose
             // removes the same five handlers.
-            WeakEventManager<ICaptureOneLivePopupManager, EventArgs>.AddHandler(m_captureOneLivePopupManager, nameof(ICaptureOneLivePopupManager.LiveSessionsListChanged), OnManagerSessionListUpdated);
-            WeakEventManager<ICaptureOneLivePopupManager, LiveThumbnailFetchedEventArgs>.AddHandler(m_captureOneLivePopupManager, nameof(ICaptureOneLivePopupManager.LiveSessionsListThumbnailFetched), OnSessionListThumbnailFetched);
-            WeakEventManager<ICaptureOneLivePopupManager, EventArgs>.AddHandler(m_captureOneLivePopupManager, nameof(ICaptureOneLivePopupManager.LiveProjectsListChanged), OnManagerProjectListUpdated);
-            WeakEventManager<ICaptureOneLivePopupManager, EventArgs>.AddHandler(m_captureOneLivePopupManager, nameof(ICaptureOneLivePopupManager.LiveChildSessionsListChanged), OnManagerChildListUpdated);
-            WeakEventManager<ICaptureOneLivePopupManager, LiveThumbnailFetchedEventArgs>.AddHandler(m_captureOneLivePopupManager, nameof(ICaptureOneLivePopupManager.LiveProjectsListThumbnailFetched), OnProjectListThumbnailFetched);
+            WeakEventManager<IBriviVelLivePopupManager, EventArgs>.AddHandler(m_captureOneLivePopupManager, nameof(IBriviVelLivePopupManager.LiveSessionsListChanged), OnManagerSessionListUpdated);
+            WeakEventManager<IBriviVelLivePopupManager, LiveThumbnailFetchedEventArgs>.AddHandler(m_captureOneLivePopupManager, nameof(IBriviVelLivePopupManager.LiveSessionsListThumbnailFetched), OnSessionListThumbnailFetched);
+            WeakEventManager<IBriviVelLivePopupManager, EventArgs>.AddHandler(m_captureOneLivePopupManager, nameof(IBriviVelLivePopupManager.LiveProjectsListChanged), OnManagerProjectListUpdated);
+            WeakEventManager<IBriviVelLivePopupManager, EventArgs>.AddHandler(m_captureOneLivePopupManager, nameof(IBriviVelLivePopupManager.LiveChildSessionsListChanged), OnManagerChildListUpdated);
+            WeakEventManager<IBriviVelLivePopupManager, LiveThumbnailFetchedEventArgs>.AddHandler(m_captureOneLivePopupManager, nameof(IBriviVelLivePopupManager.LiveProjectsListThumbnailFetched), OnProjectListThumbnailFetched);
             m_collectionMenuHelper = argCollectionMenuHelper;
 
             m_emptyThumbnail = argEmptyThumbnail;
@@ -475,7 +476,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 
             // Any item type other than Albums is treated as all favorites here. StartSharing only
             // routes Albums and Favorites items to this method.
-            ProjectType projectType = m_currentFolder.LiveMenuItemType == CaptureOneLiveCollectionMenuItem.MenuItemType.Albums ? ProjectType.AllAlbums : ProjectType.AllFavorites;
+            ProjectType projectType = m_currentFolder.LiveMenuItemType == CaptureOneLiveCollectionMenuItem.MenuItemType.Albums ? ProjectType.Album : ProjectType.Folder;
 
             // Creating a project returns no quota, so only the selector is reset.
             Action onSuccess = () =>
@@ -495,7 +496,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         private void NavigateToUpgrade(object a)
         {
             m_captureOneLivePopupManager?.NavigateToUpgrade();
-            m_captureOneLivePopupManager?.CaptureOneLiveUserAnalytics?.TrackUpgradeLinkClickedFromBanner();
+            m_captureOneLivePopupManager?.BriviVelLiveUserAnalytics?.TrackUpgradeLinkClickedFromBanner();
         }
 
         private void CleanChildSessions(object a)
@@ -1036,11 +1037,11 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         {
             if (m_captureOneLivePopupManager != null)
             {
-                WeakEventManager<ICaptureOneLivePopupManager, EventArgs>.RemoveHandler(m_captureOneLivePopupManager, nameof(ICaptureOneLivePopupManager.LiveSessionsListChanged), OnManagerSessionListUpdated);
-                WeakEventManager<ICaptureOneLivePopupManager, LiveThumbnailFetchedEventArgs>.RemoveHandler(m_captureOneLivePopupManager, nameof(ICaptureOneLivePopupManager.LiveSessionsListThumbnailFetched), OnSessionListThumbnailFetched);
-                WeakEventManager<ICaptureOneLivePopupManager, LiveThumbnailFetchedEventArgs>.RemoveHandler(m_captureOneLivePopupManager, nameof(ICaptureOneLivePopupManager.LiveProjectsListThumbnailFetched), OnProjectListThumbnailFetched);
-                WeakEventManager<ICaptureOneLivePopupManager, EventArgs>.RemoveHandler(m_captureOneLivePopupManager, nameof(ICaptureOneLivePopupManager.LiveProjectsListChanged), OnManagerProjectListUpdated);
-                WeakEventManager<ICaptureOneLivePopupManager, EventArgs>.RemoveHandler(m_captureOneLivePopupManager, nameof(ICaptureOneLivePopupManager.LiveChildSessionsListChanged), OnManagerChildListUpdated);
+                WeakEventManager<IBriviVelLivePopupManager, EventArgs>.RemoveHandler(m_captureOneLivePopupManager, nameof(IBriviVelLivePopupManager.LiveSessionsListChanged), OnManagerSessionListUpdated);
+                WeakEventManager<IBriviVelLivePopupManager, LiveThumbnailFetchedEventArgs>.RemoveHandler(m_captureOneLivePopupManager, nameof(IBriviVelLivePopupManager.LiveSessionsListThumbnailFetched), OnSessionListThumbnailFetched);
+                WeakEventManager<IBriviVelLivePopupManager, LiveThumbnailFetchedEventArgs>.RemoveHandler(m_captureOneLivePopupManager, nameof(IBriviVelLivePopupManager.LiveProjectsListThumbnailFetched), OnProjectListThumbnailFetched);
+                WeakEventManager<IBriviVelLivePopupManager, EventArgs>.RemoveHandler(m_captureOneLivePopupManager, nameof(IBriviVelLivePopupManager.LiveProjectsListChanged), OnManagerProjectListUpdated);
+                WeakEventManager<IBriviVelLivePopupManager, EventArgs>.RemoveHandler(m_captureOneLivePopupManager, nameof(IBriviVelLivePopupManager.LiveChildSessionsListChanged), OnManagerChildListUpdated);
             }
         }
     }

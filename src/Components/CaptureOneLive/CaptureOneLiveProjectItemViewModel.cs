@@ -4,6 +4,7 @@ using CaptureOne.Cloud;
 using GARTARO.C1.Core.Messaging.ModelMessages;
 using GARTARO.C1.Framework.Messaging;
 using GARTARO.C1.Localization;
+using GARTARO.C1.ViewModels.Components.BriviVelLive;
 
 namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 {
@@ -45,7 +46,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         public override string AdditionalPath => $"project/";
 
 
-        public CaptureOneLiveProjectItemViewModel(CloudProject argCloudProject, ICaptureOneLivePopupManager argCaptureOneLivePopupManager, IMessageBus argMessageBus, Func<bool> argDisplayStopSharingWarning, Action argLoadChildSessionView, CaptureOneLiveItemState argState, ICaptureOneLiveDispatcher argCaptureOneLiveDispatcher, Dictionary<string, string> argAnalyticsCustomHeader = null)
+        public CaptureOneLiveProjectItemViewModel(CloudProject argCloudProject, IBriviVelLivePopupManager argCaptureOneLivePopupManager, IMessageBus argMessageBus, Func<bool> argDisplayStopSharingWarning, Action argLoadChildSessionView, BriviVelLiveItemState argState, IBriviVelLiveDispatcher argCaptureOneLiveDispatcher, Dictionary<string, string> argAnalyticsCustomHeader = null)
             : base(argCaptureOneLivePopupManager, argMessageBus, argDisplayStopSharingWarning, argState, argCaptureOneLiveDispatcher, argAnalyticsCustomHeader)
         {
             m_liveProject = argCloudProject;

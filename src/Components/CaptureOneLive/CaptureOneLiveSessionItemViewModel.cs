@@ -4,6 +4,7 @@ using CaptureOne.Cloud;
 using GARTARO.C1.Core.Messaging.ModelMessages;
 using GARTARO.C1.Framework.Messaging;
 using GARTARO.C1.Localization;
+using GARTARO.C1.ViewModels.Components.BriviVelLive;
 
 namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 {
@@ -51,7 +52,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         }
         public override string Uuid => m_liveSession.Uuid;
 
-        public CaptureOneLiveSessionItemViewModel(CloudSession argCloudSession, ICaptureOneLivePopupManager argCaptureOneLivePopupManager, IMessageBus argMessageBus, Func<bool> argDisplayStopSharingWarning, Action<string> argDisplayFailedVariantsErrorDialog, CaptureOneLiveItemState argState, ICaptureOneLiveDispatcher argCaptureOneLiveDispatcher, Dictionary<string, string> argAnalyticsCustomHeader = null)
+        public CaptureOneLiveSessionItemViewModel(CloudSession argCloudSession, IBriviVelLivePopupManager argCaptureOneLivePopupManager, IMessageBus argMessageBus, Func<bool> argDisplayStopSharingWarning, Action<string> argDisplayFailedVariantsErrorDialog, BriviVelLiveItemState argState, IBriviVelLiveDispatcher argCaptureOneLiveDispatcher, Dictionary<string, string> argAnalyticsCustomHeader = null)
             : base(argCaptureOneLivePopupManager, argMessageBus, argDisplayStopSharingWarning, argState, argCaptureOneLiveDispatcher, argAnalyticsCustomHeader)
         {
             m_liveSession = argCloudSession;
@@ -95,12 +96,12 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 
             IsStopResumeButtonEnabled = false;
 
-            // Stop and Abandoned both show a Stop button, so both go through the stop warning. Any
+            // Active and Inactive both show a Stop button, so both go through the stop warning. Any
             // other state than Resume, Resuming included, leaves the button disabled.
             switch (m_liveSessionState)
             {
-                case CaptureOneLiveItemState.Stop:
-                case CaptureOneLiveItemState.Abandoned:
+                case BriviVelLiveItemState.Active:
+                case BriviVelLiveItemState.Inactive:
                     {
                         if (m_displayStopSharingWarning.Invoke())
                         {
@@ -117,13 +118,13 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                         IsStopResumeButtonEnabled = true;
                         break;
                     }
-                case CaptureOneLiveItemState.Resume:
+                case BriviVelLiveItemState.Resume:
                     {
                         m_captureOneLiveDispatcher.ExecuteOnBackgroundThread(() =>
                         {
                             // The resume reuses the session's stored recipe name. The success
                             // callback does nothing, so the button stays disabled here.
-                            m_captureOneLivePopupManager.ResumeLiveSession(m_liveSession, m_liveSession.ProcessRecipeName, onSuccess: () => { }, onError, m_analyticsCustomHeader);
+                            m_captureOneLivePopupManager.ResumeLiveSession(m_liveSession, m_liveSession.ProcessRecipeName, argOnSuccess: () => { }, onError, m_analyticsCustomHeader);
                         });
                         break;
                     }
@@ -138,8 +139,8 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         {
             switch (m_liveSessionState)
             {
-                case CaptureOneLiveItemState.Stop:
-                case CaptureOneLiveItemState.Abandoned:
+                case BriviVelLiveItemState.Active:
+                case BriviVelLiveItemState.Inactive:
                     {
                         StopResumeButtonContent = Localize.STOP_BUTTON_CAPTUREONE_LIVE_TOOL;
                         IsStopResumeButtonEnabled = true;
@@ -147,13 +148,13 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                     }
                 // While resuming, the label stays Resume but the button is disabled, so a second
                 // resume cannot be started.
-                case CaptureOneLiveItemState.Resuming:
+                case BriviVelLiveItemState.Resuming:
                     {
                         StopResumeButtonContent = Localize.RESUME_BUTTON_CAPTUREONE_LIVE_TOOL;
                         IsStopResumeButtonEnabled = false;
                         break;
                     }
-                case CaptureOneLiveItemState.Resume:
+                case BriviVelLiveItemState.Resume:
                 default:
                     {
                         StopResumeButtonContent = Localize.RESUME_BUTTON_CAPTUREONE_LIVE_TOOL;

@@ -96,7 +96,7 @@ namespace GARTARO.C1.ViewModels.Components.CloudTransfer
 
         /// <inheritdoc/>
         public async Task GetAlbumsList(
-            Action<List<Album>> argOnSuccess,
+            Action<List<Album>?> argOnSuccess,
             Action argOnError,
             CancellationTokenSource argCancellationTokenSource)
         {
@@ -533,8 +533,9 @@ namespace GARTARO.C1.ViewModels.Components.CloudTransfer
             }
             // File.CreateText overwrites an existing file, so variants that share a raw file name
             // keep the last settings written.
+            argCancellationTokenSource.Token.ThrowIfCancellationRequested();
             using var streamWriter = File.CreateText(systemSettingsPath);
-            await streamWriter.WriteAsync(argVariant.Settings.AsMemory(), argCancellationTokenSource.Token);
+            await streamWriter.WriteAsync(argVariant.Settings);
         }
 
         /// <summary>
@@ -548,7 +549,7 @@ namespace GARTARO.C1.ViewModels.Components.CloudTransfer
             var fullFolder = Path.GetFullPath(argFolder!);
             // The trailing separator keeps a sibling folder from passing. For example,
             // "C:\tmp2\a.jpg" must not match folder "C:\tmp".
-            var folderPrefix = Path.EndsInDirectorySeparator(fullFolder)
+            var folderPrefix = fullFolder.EndsWith(Path.DirectorySeparatorChar.ToString())
                 ? fullFolder
                 : fullFolder + Path.DirectorySeparatorChar;
             var fullPath = Path.GetFullPath(combinedPath);

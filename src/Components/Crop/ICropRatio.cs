@@ -24,7 +24,7 @@ public interface ICropRatio
     /// <summary>
     /// The aspect ratio.
     /// </summary>
-    ImageCore.Rational Aspect { get; }
+    ImageCoreWrapper.ImageCore.Rational Aspect { get; }
 
     /// <summary>
     /// Constrains the given size to this aspect ratio. This method will not enlarge
