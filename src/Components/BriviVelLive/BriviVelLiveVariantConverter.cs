@@ -71,14 +71,14 @@ public class BriviVelLiveVariantConverter : IBriviVelLiveVariantConverter
                 memoryStream.Seek(0, SeekOrigin.Begin);
                 
                 // Transform image into a byte array
-                if (memoryStream.GetBuffer().Length < 1000)
+                if (memoryStream.Length < 1000)
                 {
                     // Output under 1000 bytes is treated as a failed render.
                     throw new Exception(
                         "Image length too small - Transformation of image to data failed");
                 }
 
-                return (ByteString.CopyFrom(memoryStream.GetBuffer()), size);
+                return (ByteString.CopyFrom(memoryStream.ToArray()), size);
             }
             else
             {
