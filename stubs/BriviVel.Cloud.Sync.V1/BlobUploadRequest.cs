@@ -25,7 +25,7 @@ namespace BriviVel.Cloud.Sync.V1
         public static class Types
         {
             /// <summary>
-            /// Unspecified is the protocol's zero value: the service already holds the file.
+            /// Unspecified is the zero value; only Required asks for the file's bytes.
             /// </summary>
             public enum BlobState
             {
