@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using GARTARO.C1.Framework.Messaging;
 
@@ -14,10 +15,26 @@ namespace GARTARO.C1.Core.ModelEntities
 
         IMessageBus MessageBus { get; }
 
-        IEnumerable<ICollection> Collections { get; }
-
         bool IsValidServedCollection(ICollection argCollection);
 
         bool IsReadonly { get; }
+
+        Guid UUID { get; }
+
+        string Name { get; }
+
+        /// <summary>
+        /// The root-level collections of the document.
+        /// </summary>
+        IEnumerable<ICollection> Collections { get; }
+
+        /// <summary>
+        /// True once the document's collections are loaded; <see cref="CollectionsLoadedEvent"/> is raised then.
+        /// </summary>
+        bool CollectionsLoaded { get; }
+
+        event EventHandler CollectionsLoadedEvent;
+
+        IEnumerable<ICollection> GetAllCollections(bool argIncludeSmartAlbums, bool argRecursive);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using GARTARO.C1.Core.ModelEntities;
@@ -15,5 +16,17 @@ namespace GARTARO.C1.Core
         ICaptureOneDocument Document { get; }
 
         IEnumerable<IVariant> Variants { get; }
+
+        Guid UUID { get; }
+
+        /// <summary>
+        /// The file name of the image, with its extension.
+        /// </summary>
+        string DisplayNameWithExtension { get; }
+
+        /// <summary>
+        /// The folder of the image file, ending with a directory separator.
+        /// </summary>
+        string PathToImageDirectory { get; }
     }
 }

@@ -1,3 +1,5 @@
+using System.Drawing;
+
 namespace GARTARO.C1.Core
 {
     /// <summary>
@@ -9,5 +11,11 @@ namespace GARTARO.C1.Core
         /// The image the variant belongs to.
         /// </summary>
         IImage? Image { get; }
+        string UUID { get; }
+
+        /// <summary>
+        /// The size of the variant's image in pixels.
+        /// </summary>
+        Size ImageDimensions { get; }
     }
 }

@@ -3,11 +3,14 @@ using System.Collections.Generic;
 namespace GARTARO.C1.Framework.TestFrameworkServiceLocator
 {
     /// <summary>
-    /// The instances that the test framework can reach while the program runs.
+    /// The service locator of the application's UI test framework: the instances that framework can
+    /// reach while it drives the application. It is initialized only when that framework runs.
     /// </summary>
     public static class TestFrameworkServiceLocator
     {
         private static readonly List<object> s_instances = new();
+
+        public static bool IsInitialized { get; private set; }
 
         public static void Register(object argInstance)
         {

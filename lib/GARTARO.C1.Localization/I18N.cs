@@ -20,5 +20,7 @@ namespace GARTARO.C1.Localization
         public static string ADJUST_METHOD => "Adjust";
         public static string CLONE_METHOD_CLONE => "Clone";
         public static string CLONE_METHOD_HEAL => "Heal";
+        public static string ALBUMS => "Albums";
+        public static string FAVORITE_FOLDERS => "Favorite folders";
     }
 }

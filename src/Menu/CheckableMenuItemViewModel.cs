@@ -9,11 +9,12 @@ namespace GARTARO.C1.ViewModels.Menu
     /// </summary>
     public class CheckableMenuItemViewModel : IMenuItemViewModel
     {
-        public CheckableMenuItemViewModel(string argHeader, bool argIsChecked, Action argAction)
+        public CheckableMenuItemViewModel(string argHeader, bool argIsChecked, Action argAction, bool argIsEnabled = true)
         {
             Header = argHeader;
             IsChecked = argIsChecked;
-            Command = new SimpleCommand(o => argAction());
+            IsEnabled = argIsEnabled;
+            Command = new SimpleCommand(o => argAction(), argIsEnabled);
         }
 
         /// <summary>
@@ -25,6 +26,11 @@ namespace GARTARO.C1.ViewModels.Menu
         /// Is the entry checked.
         /// </summary>
         public bool IsChecked { get; }
+
+        /// <summary>
+        /// Can the entry be chosen.
+        /// </summary>
+        public bool IsEnabled { get; }
 
         /// <summary>
         /// Runs the entry's action.
