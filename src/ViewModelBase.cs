@@ -1,3 +1,4 @@
+using System;
 using GARTARO.C1.ViewModels.Notification;
 
 namespace GARTARO.C1.ViewModels
@@ -7,5 +8,9 @@ namespace GARTARO.C1.ViewModels
     /// </summary>
     public abstract class ViewModelBase : PropertyChangedNotifier
     {
+        /// <summary>
+        /// Identifies the view model, e.g. as a message bus subscriber; unique per instance.
+        /// </summary>
+        public Guid Id { get; } = Guid.NewGuid();
     }
 }

@@ -12,5 +12,7 @@ namespace GARTARO.C1.Core.ModelEntities
         ICollectionSelection? PrimarySelectedCollectionSelection { get; }
 
         IMessageBus MessageBus { get; }
+
+        string Name { get; }
     }
 }

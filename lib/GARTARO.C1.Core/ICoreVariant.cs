@@ -1,3 +1,5 @@
+using GARTARO.C1.Core.LocalAdjustments;
+
 namespace GARTARO.C1.Core
 {
     /// <summary>
@@ -10,5 +12,7 @@ namespace GARTARO.C1.Core
         IVariantSettings Settings { get; }
 
         bool TryGetValue<T>(string argPropertyName, out T argValue);
+
+        ILocalAdjustmentsLayerCollection? LocalAdjustmentsLayers { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace GARTARO.C1.Core
 {
     /// <summary>
@@ -5,5 +7,11 @@ namespace GARTARO.C1.Core
     /// </summary>
     public interface IVariant : ICoreVariant
     {
+        IImage? Image { get; }
+
+        /// <summary>
+        /// The styles applied to the variant, oldest first.
+        /// </summary>
+        IList<IStyle> AppliedStyles { get; }
     }
 }

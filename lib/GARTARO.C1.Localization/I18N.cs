@@ -5,5 +5,24 @@ namespace GARTARO.C1.Localization
     /// </summary>
     public static class I18N
     {
+        public static string SETTINGS_FROM_STYLE_CANT_BE_APPLIED_TO_LAYER_STYLE => "The settings of this style can't be applied to a layer.";
+        public static string SETTINGS_FROM_STYLE_CANT_BE_APPLIED_TO_LAYER_PRESET => "The settings of this preset can't be applied to a layer.";
+        public static string MAX_LAYERS_REACHED => "The maximum number of layers has been reached.";
+        public static string STYLE_ADJUSTED => "Adjusted";
+        public static string STYLE_OVERWRITTEN => "Overwritten";
+        public static string STYLE_CONTAINED_IN_VARIANT => "Contained in Variant";
+        public static string STYLE_REMOVE => "Remove";
+        public static string STYLE_STATE => "State:";
+        public static string STYLE_TYPE => "Type:";
+        public static string STYLE_FULLY_OVERRIDDEN => "Fully Overridden";
+        public static string STYLE_PARTIALLY_OVERRIDDEN => "Partially Overridden";
+        public static string STYLES_TOOLTIP_SETTINGS => "Settings:";
+        public static string STYLES_TOOLTIP_ACTIVE => "Active settings:";
+        public static string STYLES_TOOLTIP_INACTIVE => "Inactive settings:";
+        public static string SHIFT_APPLIES_TO_MULTIPLE => "Hold Shift to apply to all selected images.";
+        public static string DELETE => "Delete";
+        public static string STYLE_BUILT_IN_STYLES => "Built-in Styles";
+        public static string STYLE_BUILT_IN_PRESETS => "Built-in Presets";
+        public static string LCC_PRESET_FILTERED_OUT_TOOLTIP => "This LCC preset doesn't match the selected image.";
     }
 }

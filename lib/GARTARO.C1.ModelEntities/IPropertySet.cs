@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace GARTARO.C1.ModelEntities
 {
     /// <summary>
@@ -6,5 +8,7 @@ namespace GARTARO.C1.ModelEntities
     public interface IPropertySet
     {
         bool TryGetValue<T>(string argPropertyName, out T argValue);
+
+        IEnumerable<string> GetSetKeys();
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using Core;
 using Core.StylesSupport;
-using Core.StylesSupport.StyleSetter;
+using static Core.StylesSupport.StyleSetter;
 
 /// <summary>
 /// A leaf menu entry for one brush style. It never has children and takes its built-in state from

@@ -1,0 +1,9 @@
+namespace GARTARO.C1.Core
+{
+    /// <summary>
+    /// An image of a document.
+    /// </summary>
+    public interface IImage
+    {
+    }
+}
