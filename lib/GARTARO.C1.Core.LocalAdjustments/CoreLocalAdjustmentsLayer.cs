@@ -100,6 +100,11 @@ namespace GARTARO.C1.Core.LocalAdjustments
         /// </summary>
         public ICoreVariant? Variant { get; }
 
+        /// <summary>
+        /// UUID of the style brush the layer is painted with, or null.
+        /// </summary>
+        public string? BrushStyleUUID { get; set; }
+
         public bool TryGetValue<T>(string argPropertyName, out T argValue)
         {
             if (m_values.TryGetValue(argPropertyName, out var value) && value is T typedValue)
@@ -136,7 +141,11 @@ namespace GARTARO.C1.Core.LocalAdjustments
 
         IVariantSettings ICoreVariant.Settings => Variant!.Settings;
 
-        ILocalAdjustmentsLayerCollection ICoreVariant.LocalAdjustmentsLayers => Variant!.LocalAdjustmentsLayers;
+        ILocalAdjustmentsLayerCollection ICoreVariant.LocalAdjustmentsLayers
+        {
+            get => Variant!.LocalAdjustmentsLayers;
+            set => Variant!.LocalAdjustmentsLayers = value;
+        }
 
         IUndoManager ICoreVariant.UndoManager => Variant!.UndoManager;
 

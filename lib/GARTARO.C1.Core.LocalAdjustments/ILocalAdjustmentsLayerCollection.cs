@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using GARTARO.C1.Core.UndoSupport;
 
 namespace GARTARO.C1.Core.LocalAdjustments
 {
@@ -31,5 +32,7 @@ namespace GARTARO.C1.Core.LocalAdjustments
         bool Remove(CoreLocalAdjustmentsLayer argLayer, IImage argImage);
 
         void Move(int argFromIndex, int argToIndex, IImage argImage);
+
+        ILocalAdjustmentsLayerCollection FastClone(NoUndoManager argUndoManager, string argName);
     }
 }

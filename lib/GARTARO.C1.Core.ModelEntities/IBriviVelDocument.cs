@@ -5,5 +5,6 @@ namespace GARTARO.C1.Core.ModelEntities
     /// </summary>
     public interface IBriviVelDocument : ICaptureOneDocument
     {
+        int SelectedLayerIndex { get; }
     }
 }

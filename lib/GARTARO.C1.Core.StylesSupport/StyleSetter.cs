@@ -1,16 +1,40 @@
+using System.Collections.Generic;
+using System.Linq;
+
 namespace GARTARO.C1.Core.StylesSupport
 {
     /// <summary>
-    /// Applies styles to variants and keeps their record of applied styles.
+    /// Sets styles on variants.
     /// </summary>
     public static class StyleSetter
     {
         /// <summary>
-        /// Drops from the variant's record the styles whose adjustments no layer holds any more.
-        /// The variant holds no record of applied styles here yet, so there is nothing to drop.
+        /// What a style menu entry does with its style.
+        /// </summary>
+        public enum SetAction
+        {
+            Remove
+        }
+
+        /// <summary>
+        /// Removes from the variant's applied styles (oldest first) every style that is no longer in
+        /// effect: each of its settings is set again by a style applied after it.
         /// </summary>
         public static void RemoveStylesNotInEffect(IVariant argVariant)
         {
+            var appliedStyles = argVariant.AppliedStyles;
+            var keysSetByNewer = new HashSet<string>();
+            for (int i = appliedStyles.Count - 1; i >= 0; i--)
+            {
+                var keys = appliedStyles[i].GetSetKeys().Except(StyleBase.SpecialStyleProperties).ToList();
+                if (keys.All(keysSetByNewer.Contains))
+                {
+                    appliedStyles.RemoveAt(i);
+                    continue;
+                }
+
+                keysSetByNewer.UnionWith(keys);
+            }
         }
     }
 }

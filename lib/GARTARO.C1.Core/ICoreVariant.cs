@@ -3,6 +3,7 @@ using GARTARO.C1.Common;
 using GARTARO.C1.Core.LocalAdjustments;
 using GARTARO.C1.Core.ModelEntities;
 using GARTARO.ModelCoreWrapper;
+using GARTARO.C1.Core.LocalAdjustments;
 
 namespace GARTARO.C1.Core
 {
@@ -17,7 +18,7 @@ namespace GARTARO.C1.Core
 
         bool TryGetValue<T>(string argPropertyName, out T argValue);
 
-        ILocalAdjustmentsLayerCollection LocalAdjustmentsLayers { get; }
+        ILocalAdjustmentsLayerCollection LocalAdjustmentsLayers { get; set; }
 
         T GetValue<T>(string argPropertyName);
 

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Collections.Generic;
 
 namespace GARTARO.C1.Core
 {
@@ -11,11 +12,17 @@ namespace GARTARO.C1.Core
         /// The image the variant belongs to.
         /// </summary>
         IImage? Image { get; }
+
         string UUID { get; }
 
         /// <summary>
         /// The size of the variant's image in pixels.
         /// </summary>
         Size ImageDimensions { get; }
+
+        /// <summary>
+        /// The styles applied to the variant, oldest first.
+        /// </summary>
+        IList<IStyle> AppliedStyles { get; }
     }
 }

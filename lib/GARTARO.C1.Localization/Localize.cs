@@ -44,5 +44,13 @@ namespace GARTARO.C1.Localization
         public static string STOP_BUTTON_CAPTUREONE_LIVE_TOOL => "Stop";
         public static string STOP_ERROR_TITLE_CAPTUREONE_LIVE_TOOL => "Could not stop the live share";
         public static string UPGRADE_TO_USE_ACCESS_MANAGEMENT_TOOLTIP => "Upgrade your plan to manage who can see your live shares";
+        public static string STYLE_BRUSHES_APPLY_NEW_LAYER => "Apply to New Layer";
+        public static string STYLE_BRUSHES_DELETE_MENUITEM => "Delete Style Brush";
+        public static string STYLES_AND_PRESETS_EDIT_SHORTCUT_MENU_ITEM => "Edit Keyboard Shortcut...";
+        public static string STYLES_AND_PRESETS_ASSIGN_SHORTCUT_MENU_ITEM => "Assign Keyboard Shortcut...";
+        public static string CUSTOM_STYLES => "User Styles";
+        public static string CUSTOM_PRESETS => "User Presets";
+        public static string CUSTOM_PRESETS_SAVE => "Save User Preset...";
+        public static string CUSTOM_PRESETS_DELETE => "Delete User Preset";
     }
 }

@@ -5,24 +5,16 @@ using GARTARO.C1.ViewModels.MVVM.Commands;
 namespace GARTARO.C1.ViewModels.Menu
 {
     /// <summary>
-    /// A menu entry that runs an action when chosen.
+    /// A menu entry that runs an action when clicked.
     /// </summary>
-    public class CommandMenuItemViewModel : IMenuItemViewModel
+    public class CommandMenuItemViewModel : NamedMenuItemViewModel
     {
-        public CommandMenuItemViewModel(string argHeader, Action argAction)
+        public CommandMenuItemViewModel(string argDisplayName, Action argAction, bool argIsEnabled = true)
+            : base(argDisplayName, argIsEnabled)
         {
-            Header = argHeader;
-            Command = new SimpleCommand(o => argAction());
+            Command = new SimpleCommand(_ => argAction());
         }
 
-        /// <summary>
-        /// The text of the entry.
-        /// </summary>
-        public string Header { get; }
-
-        /// <summary>
-        /// Runs the entry's action.
-        /// </summary>
         public ICommand Command { get; }
     }
 }

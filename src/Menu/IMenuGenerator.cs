@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace GARTARO.C1.ViewModels.Menu
 {
     /// <summary>
-    /// Builds the items of a menu when it opens.
+    /// Builds the entries of a menu when it is opened.
     /// </summary>
     public interface IMenuGenerator
     {

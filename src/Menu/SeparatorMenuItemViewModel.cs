@@ -1,7 +1,7 @@
 namespace GARTARO.C1.ViewModels.Menu
 {
     /// <summary>
-    /// A line between two groups of menu entries.
+    /// A divider line between menu entries.
     /// </summary>
     public class SeparatorMenuItemViewModel : IMenuItemViewModel
     {

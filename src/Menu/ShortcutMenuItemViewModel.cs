@@ -3,9 +3,10 @@ using GARTARO.C1.ViewModels.Commands;
 namespace GARTARO.C1.ViewModels.Menu
 {
     /// <summary>
-    /// A menu item that runs an application command and shows its shortcut.
+    /// A menu entry for an application command; the view shows the command's text and shortcut
+    /// and runs the command.
     /// </summary>
-    public class ShortcutMenuItemViewModel : ViewModelBase, IMenuItemViewModel
+    public class ShortcutMenuItemViewModel : IMenuItemViewModel
     {
         public ShortcutMenuItemViewModel(Command argCommand)
         {

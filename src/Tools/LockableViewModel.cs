@@ -1,16 +1,11 @@
-using System;
-
 namespace GARTARO.C1.ViewModels.Tools
 {
     /// <summary>
-    /// A tool view model that can be locked against changes. Its <see cref="Id"/> names it on a
-    /// message bus.
+    /// A tool view model that can be locked against changes.
     /// </summary>
     public abstract class LockableViewModel : ViewModelBase
     {
         private bool m_isLocked;
-
-        public Guid Id { get; } = Guid.NewGuid();
 
         public bool IsLocked
         {

@@ -120,8 +120,6 @@ namespace GARTARO.C1.ViewModels.Viewer
 
         #region Interface Functions
 
-        public Guid Id { get; } = Guid.NewGuid();
-
         public void Handle(ActiveDocumentChangedMessage argMessage)
         {
             Document = argMessage.ActiveDocument;
