@@ -1,4 +1,0 @@
-namespace GARTARO.C1.Core.SceneCollection
-{
-    // Imported by the cloud sync manager's interfaces, which uses none of its types; declared so that the import resolves.
-}

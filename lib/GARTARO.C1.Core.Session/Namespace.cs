@@ -1,4 +1,0 @@
-namespace GARTARO.C1.Core.Session
-{
-    // Imported by the live popup view model, which uses none of its types; declared so that the import resolves.
-}

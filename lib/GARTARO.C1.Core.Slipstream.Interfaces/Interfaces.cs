@@ -1,4 +1,0 @@
-// The zoom slider imports this namespace but uses none of its types.
-namespace GARTARO.C1.Core.Slipstream.Interfaces
-{
-}
