@@ -5,5 +5,11 @@ namespace GARTARO.C1.Core.Interfaces
     /// </summary>
     public interface IDestinationDocumentManager
     {
+        /// <summary>
+        /// The process recipe that is selected; null when none is.
+        /// </summary>
+        GARTARO.C1.Core.DestinationProcessing.IDestinationProcessingSettings? SelectedDestination { get; }
+
+        event System.EventHandler<SelectedDestinationChangedArgs> SelectedDestinationChanged;
     }
 }

@@ -5,5 +5,8 @@ namespace GARTARO.C1.Core.Keyword
     /// </summary>
     public interface IKeywordLibrary
     {
+        System.Guid UUID { get; }
+
+        string Name { get; }
     }
 }

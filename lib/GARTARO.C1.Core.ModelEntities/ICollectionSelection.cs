@@ -13,5 +13,10 @@ namespace GARTARO.C1.Core.ModelEntities
         IVariant? PrimaryVariant { get; }
 
         IVariant? CompareVariant { get; }
+
+        /// <summary>
+        /// Makes <paramref name="argVariant"/> the selection.
+        /// </summary>
+        void Select(IVariant argVariant);
     }
 }

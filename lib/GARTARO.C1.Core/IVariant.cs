@@ -8,5 +8,7 @@ namespace GARTARO.C1.Core
     public interface IVariant : ICoreVariant
     {
         CoProcessingEngine? ProcessingEngine { get; }
+
+        IImage? Image { get; }
     }
 }

@@ -14,5 +14,15 @@ namespace GARTARO.C1.Framework
             if (argValue > argMax) return argMax;
             return argValue;
         }
+
+        /// <summary>
+        /// Returns <paramref name="argValue"/> limited to the range from <paramref name="argMin"/> to <paramref name="argMax"/>.
+        /// </summary>
+        public static double Clamp(this double argValue, double argMin, double argMax)
+        {
+            if (argValue < argMin) return argMin;
+            if (argValue > argMax) return argMax;
+            return argValue;
+        }
     }
 }

@@ -6,7 +6,7 @@ namespace GARTARO.C1.ViewModels.Collections {
     public class TextValuePairExtended<T> : ViewModelBase {
         private bool m_isEnabled;
 
-        public TextValuePairExtended(T argValue, string argText, bool argIsEnabled) {
+        public TextValuePairExtended(T argValue, string argText, bool argIsEnabled = true) {
             Value = argValue;
             Text = argText;
             m_isEnabled = argIsEnabled;

@@ -276,6 +276,18 @@ namespace GARTARO.C1.ViewModels.Tools.Output
                 OnPropertyChanged(nameof(NoAvailableLibraries));
             }
 
+            // Keeps the name stored with each missing entry so it can still be shown after its
+            // library has gone. Updated before the selected list, whose write-back below takes the
+            // missing entries along.
+            var missingLibraries = argNewSelectedWhitelist.Where(t => !foundUUID.Contains(t.UUID)).ToList();
+            if (!missingLibraries.SequenceEqual(m_selectedLibrariesWhitelistMissing))
+            {
+                m_selectedLibrariesWhitelistMissing.Clear();
+                m_selectedLibrariesWhitelistMissing.AddRange(missingLibraries);
+                OnPropertyChanged(nameof(AreSelectedLibrariesWhitelistMissing));
+                OnPropertyChanged(nameof(SelectedLibrariesWhitelistMissing));
+            }
+
             // Selected libraries keep the order they have in the stored whitelist. For example,
             // the whitelist [B, A] gives a selected list [B, A] even if A comes first in the
             // available list.
@@ -291,17 +303,6 @@ namespace GARTARO.C1.ViewModels.Tools.Output
                 // the selection changed, so the destination's resulting change notification
                 // re-enters here and finds nothing left to update.
                 SelectedDestination.MetadataSelectedLibrariesWhitelist = SelectedLibrariesWhitelistUUID.ToList();
-            }
-
-            // Keeps the name stored with each missing entry so it can still be shown after its
-            // library has gone.
-            var missingLibraries = argNewSelectedWhitelist.Where(t => !foundUUID.Contains(t.UUID)).ToList();
-            if (!missingLibraries.SequenceEqual(m_selectedLibrariesWhitelistMissing))
-            {
-                m_selectedLibrariesWhitelistMissing.Clear();
-                m_selectedLibrariesWhitelistMissing.AddRange(missingLibraries);
-                OnPropertyChanged(nameof(AreSelectedLibrariesWhitelistMissing));
-                OnPropertyChanged(nameof(SelectedLibrariesWhitelistMissing));
             }
         }
 
@@ -402,13 +403,14 @@ namespace GARTARO.C1.ViewModels.Tools.Output
 
         private void ClearMissingLibrariesCommand_Execute([CanBeNull] object? argParamenter)
         {
-            // Only the local lists are changed here. The destination's stored whitelist is not
-            // written in this method.
+            // The destination's stored whitelist is written too, so the cleared entries do not
+            // come back when the destination is selected again.
             m_selectedLibrariesWhitelist.RemoveAll(l =>
                 m_selectedLibrariesWhitelistMissing.Select(t => t.UUID).Contains(l.UUID));            
             m_selectedLibrariesWhitelistMissing.Clear();
             OnPropertyChanged(nameof(AreSelectedLibrariesWhitelistMissing));
             OnPropertyChanged(nameof(SelectedLibrariesWhitelist));
+            SelectedDestination.MetadataSelectedLibrariesWhitelist = SelectedLibrariesWhitelistUUID.ToList();
         }
 
         #endregion Commands

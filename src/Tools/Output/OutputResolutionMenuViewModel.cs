@@ -125,8 +125,8 @@ namespace GARTARO.C1.ViewModels.Tools.Output
                 Text = "px/cm";
                 // The bounds roughly match the inch range converted to this unit: 10 px/in divided
                 // by 2.54 is about 3.94, and 10000 px/in is about 3937 px/cm.
-                MinResolution = 0.39M;
-                MaxResolution = 393.70M;
+                MinResolution = 3.9M;
+                MaxResolution = 3937.0M;
                 DecimalPlaces = 1;
             }
 
@@ -138,11 +138,9 @@ namespace GARTARO.C1.ViewModels.Tools.Output
             internal ResolutionUnitMm()
             {
                 Text = "px/mm";
-                // With the same conversion this gives about 0.39 and 393.7 px/mm, so these values
-                // look like the centimetre figures. Check them before relying on them for unit
-                // conversion.
-                MinResolution = 3.9M;
-                MaxResolution = 3937.0M;
+                // With the same conversion this gives about 0.39 and 393.7 px/mm.
+                MinResolution = 0.39M;
+                MaxResolution = 393.70M;
                 DecimalPlaces = 2;
             }
 

@@ -146,12 +146,17 @@ namespace GARTARO.C1.ViewModels.Tools.Export.DefaultExportSettings
 		/// <summary>
 		///   Gets the auto open program
 		/// </summary>
-		public string AutoOpenProgramName { get; } = string.Empty;
+		public string AutoOpenProgramName { get; private set; } = string.Empty;
 
 		/// <summary>
 		///   Gets the program path
 		/// </summary>
-		public string AutoOpenProgramPath { get; } = string.Empty;
+		public string AutoOpenProgramPath { get; private set; } = string.Empty;
+
+		/// <summary>
+		///   Gets the settings as a whole
+		/// </summary>
+		public object DestinationAll => this;
 
 		/// <summary>
 		/// Setter method to update the AutoOpenProgramName and AutoOpenProgramPath
@@ -160,6 +165,8 @@ namespace GARTARO.C1.ViewModels.Tools.Export.DefaultExportSettings
 		/// <param name="argPath">The AutoOpenProgramPath to set</param>
 		public void SetAutoOpenProgram(string argName, string argPath)
 		{
+			AutoOpenProgramName = argName;
+			AutoOpenProgramPath = argPath;
 		}
 
 		/// <summary>

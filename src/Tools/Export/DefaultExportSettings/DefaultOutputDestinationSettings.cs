@@ -46,6 +46,16 @@ namespace GARTARO.C1.ViewModels.Tools.Export.DefaultExportSettings
 		public ProcessedFileOverwriteAction FileOverwriteAction { get; set; }
 
 		/// <summary>
+		///   Gets the file format, which gives the file names their extension
+		/// </summary>
+		public FileFormat FileType { get; } = FileFormat.Jpeg;
+
+		/// <summary>
+		///   Gets the settings as a whole
+		/// </summary>
+		public object DestinationAll => this;
+
+		/// <summary>
 		///	  Provides implementors a uniform way to raise property changed notification
 		/// </summary>
 		/// <param name="argE">
@@ -65,6 +75,9 @@ namespace GARTARO.C1.ViewModels.Tools.Export.DefaultExportSettings
 		/// </summary>
 		public void ResetLocationSettings()
 		{
+			DestinationRootFolder = default;
+			DestinationSubFolder = string.Empty;
+			DestinationCustomRootFolder = string.Empty;
 		}
 	}
 }
