@@ -39,9 +39,13 @@ namespace GARTARO.C1.ViewModels.Tests
         private static ISimpleCollection Collection(IVariant[] argVariants, int argPrimary, params int[] argSelected)
         {
             var collection = Substitute.For<ISimpleCollection>();
-            collection.Variants.Returns(argVariants);
+            collection.GetAllFilteredVariants().Returns(argVariants);
             collection.PrimaryVariant.Returns(argPrimary < 0 ? null : argVariants[argPrimary]);
-            collection.SelectedVariants.Returns(argSelected.Select(i => argVariants[i]).ToList());
+            var selected = argSelected.Select(i => argVariants[i]).ToList();
+            var selection = Substitute.For<ICollectionSelection>();
+            selection.Count.Returns(selected.Count);
+            selection.GetEnumerator().Returns(_ => selected.GetEnumerator());
+            collection.SelectedVariants.Returns(selection);
             return collection;
         }
 

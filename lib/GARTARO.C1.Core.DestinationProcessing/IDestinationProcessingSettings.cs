@@ -9,12 +9,27 @@ namespace GARTARO.C1.Core.DestinationProcessing
     }
 
     /// <summary>
-    /// A process recipe: how variants are processed into output files.
+    /// A process recipe: how variants are processed into output files. The program's destination
+    /// manager and recipe editor hand the recipes in.
     /// </summary>
-    public interface IDestinationProcessingSettings
+    public interface IDestinationProcessingSettings :
+        IPathProcessingSettings,
+        IBasicProcessingSettings,
+        IAdjustmentsProcessingSettings,
+        IMetadataProcessingSettings
     {
         string Name { get; }
 
         WatermarkType WatermarkType { get; }
+
+        /// <summary>
+        /// The recipe's position in the recipe list.
+        /// </summary>
+        int SortIndex { get; }
+
+        /// <summary>
+        /// The extension of the output files, without the dot.
+        /// </summary>
+        string FileTypeString { get; }
     }
 }

@@ -12,7 +12,7 @@ namespace GARTARO.C1.Core.Selection.Manipulators
     {
         public bool UpdateSelection(ISimpleCollection argCollection, IVariant argVariant, VariantSelectionMode argSelectionMode)
         {
-            var variants = argCollection.Variants;
+            var variants = argCollection.GetAllFilteredVariants().ToList();
             int index = IndexOf(variants, argVariant);
             if (index < 0)
             {

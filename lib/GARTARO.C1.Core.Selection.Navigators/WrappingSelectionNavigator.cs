@@ -1,3 +1,4 @@
+using System.Linq;
 using GARTARO.C1.Core.ModelEntities;
 
 namespace GARTARO.C1.Core.Selection.Navigators
@@ -10,7 +11,7 @@ namespace GARTARO.C1.Core.Selection.Navigators
     {
         public (IVariant? Variant, int Index, bool IsStartOrEnd) PredictNavigateToNextPrimaryVariant(ISimpleCollection argCollection, int argStepCount)
         {
-            var variants = argCollection.Variants;
+            var variants = argCollection.GetAllFilteredVariants().ToList();
             int count = variants.Count;
             if (count == 0)
             {

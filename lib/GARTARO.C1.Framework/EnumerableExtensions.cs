@@ -15,5 +15,13 @@ namespace GARTARO.C1.Framework
         {
             return argItems == null || !argItems.Any();
         }
+
+        /// <summary>
+        /// The items of <paramref name="argItems"/> that are not null, in their order.
+        /// </summary>
+        public static IEnumerable<T> NoNulls<T>(this IEnumerable<T?> argItems) where T : class
+        {
+            return argItems.Where(i => i != null)!;
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace GARTARO.C1.Framework
         /// <summary>
         /// Returns <paramref name="argValue"/> limited to the range from <paramref name="argMin"/> to <paramref name="argMax"/>.
         /// </summary>
-        public static double Clamp(double argValue, double argMin, double argMax)
+        public static double Clamp(this double argValue, double argMin, double argMax)
         {
             if (argValue < argMin) return argMin;
             if (argValue > argMax) return argMax;

@@ -337,7 +337,7 @@ public class ThumbnailBrowserViewModel : ViewModelBase, IThumbnailBrowserViewMod
 
     private void RefreshItems()
     {
-        var variants = ActiveCollection?.Variants ?? Array.Empty<IVariant>();
+        var variants = ActiveCollection?.GetAllFilteredVariants() ?? Array.Empty<IVariant>();
         BrowserItemsViewModel.SetItems(variants.Select(v => GetThumbnailItem(v) as ThumbnailBrowserItem ?? new ThumbnailBrowserItem(v, CreateNameProvider)));
         m_visibleRange = (-1, -1);
         OnVisibleItemsChanged(Array.Empty<ThumbnailBrowserItem>(), Array.Empty<ThumbnailBrowserItem>(), Array.Empty<ThumbnailBrowserItem>(), m_visibleItems);
