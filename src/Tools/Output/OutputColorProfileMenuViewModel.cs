@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using GARTARO.C1.Common.ColorProfiles;
 using GARTARO.C1.Core.DestinationProcessing;
@@ -11,35 +10,18 @@ namespace GARTARO.C1.ViewModels.Tools.Output
     /// <summary>
     /// The ICC profile choice of a recipe: the recommended profiles, or all of them.
     /// </summary>
-    public class OutputColorProfileMenuViewModel : ViewModelBase
+    public class OutputColorProfileMenuViewModel : OutputSettingsMenuViewModelBase<IColorProfileProcessingSettings>
     {
         private readonly IOutputColorProfilesSource m_profilesSource;
         private readonly Action m_destinationDocumentManagerCheckForDefault;
-        private readonly IColorProfileProcessingSettings m_fallbackSettings = DefaultBasicProcessingSettings.Default;
-        private IColorProfileProcessingSettings m_settings;
 
         /// <param name="argProfilesSource">The profiles to offer.</param>
         /// <param name="argDestinationDocumentManagerCheckForDefault">Run after a profile was chosen.</param>
         public OutputColorProfileMenuViewModel(IOutputColorProfilesSource argProfilesSource, Action argDestinationDocumentManagerCheckForDefault)
+            : base(DefaultBasicProcessingSettings.Default)
         {
             m_profilesSource = argProfilesSource;
             m_destinationDocumentManagerCheckForDefault = argDestinationDocumentManagerCheckForDefault;
-            m_settings = m_fallbackSettings;
-        }
-
-        /// <summary>
-        /// The recipe's settings; null gives default settings.
-        /// </summary>
-        public IColorProfileProcessingSettings Settings
-        {
-            get => m_settings;
-            set
-            {
-                m_settings.PropertyChanged -= Settings_PropertyChanged;
-                m_settings = value ?? m_fallbackSettings;
-                m_settings.PropertyChanged += Settings_PropertyChanged;
-                OnPropertyChanged(string.Empty);
-            }
         }
 
         public IEnumerable<OutputColorProfile> Profiles =>
@@ -69,9 +51,9 @@ namespace GARTARO.C1.ViewModels.Tools.Output
             }
         }
 
-        private void Settings_PropertyChanged(object? argSender, PropertyChangedEventArgs argE)
+        protected override void OnSettingsPropertyChanged(string? argPropertyName)
         {
-            switch (argE.PropertyName)
+            switch (argPropertyName)
             {
                 case nameof(IColorProfileProcessingSettings.ColorProfilePath):
                     OnPropertyChanged(nameof(SelectedProfile));

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using GARTARO.C1.Core.DestinationProcessing;
 using GARTARO.C1.Localization;
 using GARTARO.C1.ViewModels.Collections;
@@ -9,29 +8,11 @@ namespace GARTARO.C1.ViewModels.Tools.Output
     /// <summary>
     /// The scale of a recipe's output: the method, its unit, and the value of the chosen method.
     /// </summary>
-    public class OutputScaleMenuViewModel : ViewModelBase
+    public class OutputScaleMenuViewModel : OutputSettingsMenuViewModelBase<IScaleProcessingSettings>
     {
-        private readonly IScaleProcessingSettings m_fallbackSettings = DefaultBasicProcessingSettings.Default;
-        private IScaleProcessingSettings m_settings;
-
         public OutputScaleMenuViewModel()
+            : base(DefaultBasicProcessingSettings.Default)
         {
-            m_settings = m_fallbackSettings;
-        }
-
-        /// <summary>
-        /// The recipe's settings; null gives default settings.
-        /// </summary>
-        public IScaleProcessingSettings Settings
-        {
-            get => m_settings;
-            set
-            {
-                m_settings.PropertyChanged -= Settings_PropertyChanged;
-                m_settings = value ?? m_fallbackSettings;
-                m_settings.PropertyChanged += Settings_PropertyChanged;
-                OnPropertyChanged(string.Empty);
-            }
         }
 
         public ImmutableTextValuePair<ScalingMethod>[] ScaleMethods { get; } =
@@ -92,9 +73,9 @@ namespace GARTARO.C1.ViewModels.Tools.Output
             }
         }
 
-        private void Settings_PropertyChanged(object? argSender, PropertyChangedEventArgs argE)
+        protected override void OnSettingsPropertyChanged(string? argPropertyName)
         {
-            switch (argE.PropertyName)
+            switch (argPropertyName)
             {
                 case nameof(IScaleProcessingSettings.ScaleType):
                     OnPropertyChanged(nameof(ScaleType));

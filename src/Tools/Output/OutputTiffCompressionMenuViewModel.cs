@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using GARTARO.C1.Core.DestinationProcessing;
 using GARTARO.C1.Localization;
 using GARTARO.C1.ViewModels.Collections;
@@ -10,32 +9,15 @@ namespace GARTARO.C1.ViewModels.Tools.Output
     /// <summary>
     /// The TIFF compression choice of a recipe, offered while the format and bit depth allow it.
     /// </summary>
-    public class OutputTiffCompressionMenuViewModel : ViewModelBase
+    public class OutputTiffCompressionMenuViewModel : OutputSettingsMenuViewModelBase<ITiffCompressionProcessingSettings>
     {
         private readonly Func<bool> m_isAvailable;
-        private readonly ITiffCompressionProcessingSettings m_fallbackSettings = DefaultBasicProcessingSettings.Default;
-        private ITiffCompressionProcessingSettings m_settings;
 
         /// <param name="argIsAvailable">Tells whether the recipe's format and bit depth allow compression.</param>
         public OutputTiffCompressionMenuViewModel(Func<bool> argIsAvailable)
+            : base(DefaultBasicProcessingSettings.Default)
         {
             m_isAvailable = argIsAvailable;
-            m_settings = m_fallbackSettings;
-        }
-
-        /// <summary>
-        /// The recipe's settings; null gives default settings.
-        /// </summary>
-        public ITiffCompressionProcessingSettings Settings
-        {
-            get => m_settings;
-            set
-            {
-                m_settings.PropertyChanged -= Settings_PropertyChanged;
-                m_settings = value ?? m_fallbackSettings;
-                m_settings.PropertyChanged += Settings_PropertyChanged;
-                OnPropertyChanged(string.Empty);
-            }
         }
 
         public ImmutableTextValuePair<TiffCompressionMethod>[] Compressions { get; } =
@@ -61,9 +43,9 @@ namespace GARTARO.C1.ViewModels.Tools.Output
             OnPropertyChanged(nameof(IsAvailable));
         }
 
-        private void Settings_PropertyChanged(object? argSender, PropertyChangedEventArgs argE)
+        protected override void OnSettingsPropertyChanged(string? argPropertyName)
         {
-            if (argE.PropertyName == nameof(ITiffCompressionProcessingSettings.TiffCompression))
+            if (argPropertyName == nameof(ITiffCompressionProcessingSettings.TiffCompression))
             {
                 OnPropertyChanged(nameof(Compression));
             }
