@@ -1,15 +1,15 @@
-// Stand-in for the licence's capability lookup: the licence is read by the program outside this
-// library, and none is loaded here, so no feature is granted.
+// Stand-in for the licence's capability lookup: it asks the capabilities of the licence in force
+// (GlobalCapabilities), and as none is loaded here, no feature is granted.
 namespace GARTARO.C1
 {
     public static class Caps
     {
         /// <summary>
-        /// Whether the licence grants <paramref name="argFeature"/>; always false without a licence.
+        /// Whether the licence grants <paramref name="argFeature"/>.
         /// </summary>
         public static bool Has(Feature argFeature)
         {
-            return false;
+            return GlobalCapabilities.HasFeature(argFeature);
         }
     }
 }
