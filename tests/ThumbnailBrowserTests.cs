@@ -133,7 +133,7 @@ namespace GARTARO.C1.ViewModels.Tests
         {
             var variants = Variants(3);
             var items = new ThumbnailBrowserCollectionViewModel();
-            items.SetItems(variants.Select(v => new ThumbnailBrowserItem(v, _ => throw new InvalidOperationException())));
+            items.SetItems(variants.Select(v => new ThumbnailBrowserItem(v, _ => new EditingNameProvider(v, null!))));
             var highlighter = Substitute.For<IHighlight<ICoreVariant>>();
             var navigator = new CyclicRenameNavigator(highlighter) { VariantCollection = items };
 
@@ -152,6 +152,92 @@ namespace GARTARO.C1.ViewModels.Tests
             navigator.Highlight(variants[0]);
             Assert.Equal(((IVariant?)null, (IVariant?)null), navigator.PossibleNavigations(variants[0]));
             Assert.False(items.GetItem(variants[0])!.IsRenaming);
+        }
+
+        /// <summary>
+        /// Edits as the browser's own name providers do (those listen through weak events, which
+        /// Mono lacks): ending the edit moves to the neighbour the key asks for, then stops editing.
+        /// </summary>
+        private sealed class EditingNameProvider : ViewModelBase, IThumbnailNameProvider
+        {
+            private readonly IVariant m_variant;
+            private readonly IThumbnailBrowserRenameNavigate m_navigator;
+            private bool m_isEditing;
+
+            public EditingNameProvider(IVariant argVariant, IThumbnailBrowserRenameNavigate argNavigator)
+            {
+                m_variant = argVariant;
+                m_navigator = argNavigator;
+            }
+
+            public string Name => string.Empty;
+
+            public bool IsEditing
+            {
+                get => m_isEditing;
+                set => NotifyIfValueChanged(value, ref m_isEditing);
+            }
+
+            public bool TryUpdateName(string argNewValue, EndEditOption argEndEditOption)
+            {
+                var (prev, next) = m_navigator.PossibleNavigations(m_variant);
+                m_navigator.Navigate(prev, next, argEndEditOption);
+                IsEditing = false;
+                return true;
+            }
+        }
+
+        [Fact]
+        public void Browser_RenameThenTabOpensTheNextNameAndClosesThePrevious()
+        {
+            var variants = Variants(6);
+            var browser = Browser(Substitute.For<IThumbnailBrowserNavigator>(), new DynamicMonitorInfo());
+            browser.ActiveCollection = Collection(variants, 0);
+            var navigator = new CyclicRenameNavigator(browser) { VariantCollection = browser.BrowserItemsViewModel };
+            browser.BrowserItemsViewModel.SetItems(variants.Select(v => new ThumbnailBrowserItem(v, _ => new EditingNameProvider(v, navigator))));
+            var renamed = browser.BrowserItemsViewModel.GetItem(variants[1])!;
+            var next = browser.BrowserItemsViewModel.GetItem(variants[2])!;
+            var changes = new List<string?>();
+            renamed.PropertyChanged += (_, e) => changes.Add(e.PropertyName);
+
+            browser.Rename(variants[1]);
+            Assert.True(renamed.NameProvider.IsEditing);
+            Assert.True(renamed.NameProvider.TryUpdateName("beach", EndEditOption.AcceptAndNext));
+
+            Assert.True(next.NameProvider.IsEditing);
+            Assert.True(next.IsRenaming);
+            Assert.False(renamed.IsRenaming);
+            browser.Rename(variants[1]);
+            Assert.Equal(new[] { "IsRenaming", "IsRenaming", "IsRenaming" }, changes);
+        }
+
+        [Fact]
+        public void Browser_FollowsTheFilteredVariantsOfItsCollectionOnly()
+        {
+            var variants = Variants(7);
+            var shown = variants.Take(6).ToList();
+            var collection = Substitute.For<ISimpleCollection>();
+            collection.GetAllFilteredVariants().Returns(_ => shown.ToArray());
+            var browser = Browser(Substitute.For<IThumbnailBrowserNavigator>(), new DynamicMonitorInfo());
+            browser.ActiveCollection = collection;
+            var kept = browser.GetThumbnailItem(variants[0]);
+            void RaiseCountChanged(ISimpleCollection argCollection) => argCollection.PropertyChanged +=
+                Raise.Event<PropertyChangedEventHandler>(argCollection, new PropertyChangedEventArgs(nameof(ISimpleCollection.FilteredVariantCount)));
+
+            shown.Add(variants[6]);
+            RaiseCountChanged(collection);
+            Assert.Equal(7, browser.BrowserItemsViewModel.Items.Count);
+            Assert.Same(kept, browser.GetThumbnailItem(variants[0]));
+
+            var other = Collection(variants.Take(2).ToArray(), -1);
+            browser.ActiveCollection = other;
+            RaiseCountChanged(collection);
+            Assert.Equal(2, browser.BrowserItemsViewModel.Items.Count);
+
+            browser.Dispose();
+            other.GetAllFilteredVariants().Returns(variants);
+            RaiseCountChanged(other);
+            Assert.Equal(2, browser.BrowserItemsViewModel.Items.Count);
         }
 
         [Fact]

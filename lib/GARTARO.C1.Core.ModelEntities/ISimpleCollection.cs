@@ -6,7 +6,8 @@ namespace GARTARO.C1.Core.ModelEntities
 {
     /// <summary>
     /// A collection as the browser and the export dialog show it: its name, its filtered variants and
-    /// their selection. Raises PropertyChanged for <see cref="PrimaryVariant"/>.
+    /// their selection. Raises PropertyChanged for <see cref="PrimaryVariant"/>, and for
+    /// <see cref="FilteredVariantCount"/> when its filtered variants change.
     /// </summary>
     public interface ISimpleCollection : INotifyPropertyChanged
     {

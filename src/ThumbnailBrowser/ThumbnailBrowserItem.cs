@@ -1,17 +1,18 @@
 using System;
+using System.ComponentModel;
 using GARTARO.C1.Core;
 using GARTARO.C1.ViewModels.ThumbnailBrowser.Interfaces;
 
 namespace GARTARO.C1.ViewModels.ThumbnailBrowser;
 
 /// <summary>
-/// The thumbnail of one variant. Its name provider is made when the view first asks for it.
+/// The thumbnail of one variant. Its name provider is made when the view first asks for it, or
+/// when the item is opened for renaming.
 /// </summary>
 public class ThumbnailBrowserItem : ViewModelBase, IThumbnailBrowserItem
 {
     private readonly Func<IVariant, IThumbnailNameProvider> m_nameProviderFactory;
     private IThumbnailNameProvider? m_nameProvider;
-    private bool m_isRenaming;
     private int m_thumbnailVersion;
 
     public ThumbnailBrowserItem(IVariant argVariant, Func<IVariant, IThumbnailNameProvider> argNameProviderFactory)
@@ -22,12 +23,35 @@ public class ThumbnailBrowserItem : ViewModelBase, IThumbnailBrowserItem
 
     public IVariant Variant { get; }
 
-    public IThumbnailNameProvider NameProvider => m_nameProvider ??= m_nameProviderFactory(Variant);
+    public IThumbnailNameProvider NameProvider
+    {
+        get
+        {
+            if (m_nameProvider == null)
+            {
+                m_nameProvider = m_nameProviderFactory(Variant);
+                if (m_nameProvider is INotifyPropertyChanged notifier)
+                {
+                    notifier.PropertyChanged += OnNameProviderPropertyChanged;
+                }
+            }
+            return m_nameProvider;
+        }
+    }
 
+    /// <summary>The name provider's <see cref="IThumbnailNameProvider.IsEditing"/>, which ends with the rename.</summary>
     public bool IsRenaming
     {
-        get => m_isRenaming;
-        set => NotifyIfValueChanged(value, ref m_isRenaming);
+        get => NameProvider.IsEditing;
+        set => NameProvider.IsEditing = value;
+    }
+
+    private void OnNameProviderPropertyChanged(object argSender, PropertyChangedEventArgs argE)
+    {
+        if (argE.PropertyName == nameof(IThumbnailNameProvider.IsEditing))
+        {
+            OnPropertyChanged(nameof(IsRenaming));
+        }
     }
 
     /// <summary>Counts the thumbnails the cache has delivered; the view reloads on each change.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
 using GARTARO.C1.Core;
@@ -94,16 +95,36 @@ public class ThumbnailBrowserViewModel : ViewModelBase, IThumbnailBrowserViewMod
 
     public IBriviVelDocument? Document { get; private set; }
 
-    /// <summary>Showing another collection makes a thumbnail for each of its variants.</summary>
+    /// <summary>
+    /// Showing another collection makes a thumbnail for each of its variants; they are made again
+    /// when its filtered variants change.
+    /// </summary>
     public ISimpleCollection? ActiveCollection
     {
         get => m_activeCollection;
         set
         {
+            var previous = m_activeCollection;
             if (NotifyIfValueChanged(value, ref m_activeCollection))
             {
+                if (previous != null)
+                {
+                    previous.PropertyChanged -= OnActiveCollectionPropertyChanged;
+                }
+                if (value != null)
+                {
+                    value.PropertyChanged += OnActiveCollectionPropertyChanged;
+                }
                 RefreshItems();
             }
+        }
+    }
+
+    private void OnActiveCollectionPropertyChanged(object? argSender, PropertyChangedEventArgs argE)
+    {
+        if (ReferenceEquals(argSender, m_activeCollection) && argE.PropertyName == nameof(ISimpleCollection.FilteredVariantCount))
+        {
+            RefreshItems();
         }
     }
 
@@ -320,6 +341,10 @@ public class ThumbnailBrowserViewModel : ViewModelBase, IThumbnailBrowserViewMod
 
     public void Dispose()
     {
+        if (m_activeCollection != null)
+        {
+            m_activeCollection.PropertyChanged -= OnActiveCollectionPropertyChanged;
+        }
         DisposeDocumentUpdates();
         m_screenProfileUpdates?.Dispose();
         m_visibleItemsMonitor.Dispose();
