@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
 using GARTARO.C1.Core;
+using GARTARO.C1.Core.Interfaces;
 using GARTARO.C1.Core.LocalAdjustments;
 using GARTARO.C1.Core.ModelEntities;
 using GARTARO.C1.Framework.Messaging;
@@ -305,6 +306,42 @@ namespace GARTARO.C1.ViewModels.Tests
             image.Received(1).FillLayerMask(Arg.Any<CoreLocalAdjustmentsLayer>()); // a refused layer is not filled
             variant.LocalAdjustmentsLayers.Returns((ILocalAdjustmentsLayerCollection?)null);
             Assert.False(factory.TryAddLayer(variant, CoreCloneMethod.Invalid));
+        }
+
+        [Fact]
+        public void CoreLayer_FeathersOnTheGivenImageAndCancelsOnItsVariantsImage()
+        {
+            var variantImage = Substitute.For<ICoreImage>();
+            var variant = Substitute.For<IVariant>();
+            variant.CoreImage.Returns(variantImage);
+            var layer = new CoreLocalAdjustmentsLayer("Sky", CoreCloneMethod.Adjustment, 1f, variant);
+            IMaskedCoreLocalAdjustmentsLayer masked = layer;
+            var previewImage = Substitute.For<ICoreImage>();
+
+            masked.ApplyFeatherMask(previewImage, 12.5f);
+            masked.CancelFeatherMask();
+
+            previewImage.Received(1).FeatherLayerMask(layer, 12.5f);
+            variantImage.DidNotReceiveWithAnyArgs().FeatherLayerMask(default!, default);
+            variantImage.Received(1).CancelLayerMaskFeather(layer);
+        }
+
+        [Fact]
+        public void CoreLayer_ClearsItsMaskWithTheBusOfTheVariantsDocument()
+        {
+            var image = Substitute.For<ICoreImage>();
+            var variant = Substitute.For<IVariant>();
+            variant.CoreImage.Returns(image);
+            var bus = Substitute.For<IMessageBus>();
+            variant.Document!.MessageBus.Returns(bus);
+            var layer = new CoreLocalAdjustmentsLayer("Sky", CoreCloneMethod.Adjustment, 1f, variant);
+
+            // The layers adapter reaches the bus this way before it clears the mask.
+            var documentBus = ((IDocumentProvider?)variant)?.Document?.MessageBus;
+            layer.ClearMask(variant, documentBus);
+
+            Assert.Same(bus, documentBus);
+            image.Received(1).ClearLayerMask(layer);
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using GARTARO.C1.Common;
 using GARTARO.C1.Core.Dehaze;
+using GARTARO.C1.Core.Interfaces;
 using GARTARO.C1.Core.ModelEntities;
 using GARTARO.C1.Framework.Messaging;
 using GARTARO.C1.ImageCoreWrapper.LocalAdjustments;
@@ -13,12 +14,12 @@ namespace GARTARO.C1.Core.LocalAdjustments
     /// <summary>
     /// One layer of a variant's local adjustments: its name, enabled state, opacity and clone
     /// method. The mask's pixels are the image core's, so the mask operations go to the variant's
-    /// core image. Change notifications use the core's names: "Name", "Enabled". The layer carries
+    /// core image, and a feather preview is applied or dropped there too. Change notifications use the core's names: "Name", "Enabled". The layer carries
     /// its own adjustment values, so the tools read and write it as they would the variant; what
     /// belongs to the whole variant (image, settings, layers, undo, document, engine) is the
     /// variant's.
     /// </summary>
-    public class CoreLocalAdjustmentsLayer : ICoreLocalAdjustmentsLayer, ICoreVariant
+    public class CoreLocalAdjustmentsLayer : ICoreLocalAdjustmentsLayer, ICoreVariant, IMaskedCoreLocalAdjustmentsLayer
     {
         private readonly Dictionary<string, object?> m_values = new();
         private string m_name;
@@ -95,6 +96,16 @@ namespace GARTARO.C1.Core.LocalAdjustments
             argVariant.CoreImage?.ClearLayerMask(this);
         }
 
+        public void ApplyFeatherMask(ICoreImage argCoreImage, float argFeather)
+        {
+            argCoreImage.FeatherLayerMask(this, argFeather);
+        }
+
+        public void CancelFeatherMask()
+        {
+            Variant?.CoreImage?.CancelLayerMaskFeather(this);
+        }
+
         /// <summary>
         /// The variant the layer belongs to.
         /// </summary>
@@ -149,7 +160,7 @@ namespace GARTARO.C1.Core.LocalAdjustments
 
         IUndoManager ICoreVariant.UndoManager => Variant!.UndoManager;
 
-        ICaptureOneDocument? ICoreVariant.Document => Variant?.Document;
+        ICaptureOneDocument? IDocumentProvider.Document => Variant?.Document;
 
         CoProcessingEngine ICoreVariant.ProcessingEngine => Variant?.ProcessingEngine ?? CoProcessingEngine.None;
     }

@@ -38,5 +38,10 @@ namespace GARTARO.C1.Core
         void RasterizeLayerMask(CoreLocalAdjustmentsLayer argLayer, bool argIsPreview);
 
         void CopyLayerMask(CoreLocalAdjustmentsLayer argSourceLayer, CoreLocalAdjustmentsLayer argTargetLayer);
+
+        void FeatherLayerMask(CoreLocalAdjustmentsLayer argLayer, float argFeather);
+
+        /// <summary>Drops the feather preview of the layer, leaving its mask as it was.</summary>
+        void CancelLayerMaskFeather(CoreLocalAdjustmentsLayer argLayer);
     }
 }

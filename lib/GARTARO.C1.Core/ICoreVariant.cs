@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using GARTARO.C1.Common;
+using GARTARO.C1.Core.Interfaces;
 using GARTARO.C1.Core.LocalAdjustments;
 using GARTARO.C1.Core.ModelEntities;
 using GARTARO.ModelCoreWrapper;
@@ -10,7 +11,7 @@ namespace GARTARO.C1.Core
     /// <summary>
     /// A variant as the image core sees it: its image and its adjustment values.
     /// </summary>
-    public interface ICoreVariant : INotifyPropertyChanged
+    public interface ICoreVariant : INotifyPropertyChanged, IDocumentProvider
     {
         ICoreImage? CoreImage { get; }
 
@@ -29,8 +30,6 @@ namespace GARTARO.C1.Core
         ColorRGB CalculatedDehazeColor { get; }
 
         ColorRGB DehazeColor { get; set; }
-
-        ICaptureOneDocument? Document { get; }
 
         CoProcessingEngine ProcessingEngine { get; }
     }
