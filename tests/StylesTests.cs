@@ -48,15 +48,15 @@ namespace GARTARO.C1.ViewModels.Tests
             var style = Style("Film", StyleOrigins.InBuild);
             var calls = new List<string>();
             Action<IStyle, StyleSetter.SetAction> gotFocus = (s, a) => calls.Add("got " + s.StyleName + " " + a);
-            var withPreview = new StyleMenuItemViewModel(style, EmptyStyleToolTip.Instance, StyleSetter.SetAction.Remove, true, true, null!, null!, null!, gotFocus, () => calls.Add("lost"));
-            var withoutPreview = new StyleMenuItemViewModel(style, EmptyStyleToolTip.Instance, StyleSetter.SetAction.Remove, true, false, null!, null!, null!, gotFocus, () => calls.Add("lost"));
+            var withPreview = new StyleMenuItemViewModel(style, EmptyStyleToolTip.Instance, StyleSetter.SetAction.Apply, true, true, null!, null!, null!, gotFocus, () => calls.Add("lost"));
+            var withoutPreview = new StyleMenuItemViewModel(style, EmptyStyleToolTip.Instance, StyleSetter.SetAction.Apply, true, false, null!, null!, null!, gotFocus, () => calls.Add("lost"));
 
             withPreview.GotFocus.Execute(null);
             withPreview.LostFocus.Execute(null);
             withoutPreview.GotFocus.Execute(null);
             withoutPreview.LostFocus.Execute(null);
 
-            Assert.Equal(new[] { "got Film Remove", "lost" }, calls);
+            Assert.Equal(new[] { "got Film Apply", "lost" }, calls);
             Assert.True(withPreview.IsBuiltIn);
             Assert.Equal("Film", withPreview.DisplayName);
         }
@@ -70,7 +70,7 @@ namespace GARTARO.C1.ViewModels.Tests
             IStyle? previewed = null;
             var state = new StyleStateInfo(true, false, new[] { "Exposure" }, new[] { "Contrast" });
 
-            var item = new StyleAppliedMenuItemViewModel(style, state, EmptyStyleToolTip.Instance, StyleSetter.SetAction.Remove, true, true, clicked, (s, a) => previewed = s, () => { });
+            var item = new StyleAppliedMenuItemViewModel(style, state, EmptyStyleToolTip.Instance, StyleSetter.SetAction.Apply, true, true, clicked, (s, a) => previewed = s, () => { });
             var remove = Assert.Single(item.RemoveItem);
             remove.GotFocus.Execute(null);
 
@@ -98,7 +98,7 @@ namespace GARTARO.C1.ViewModels.Tests
         {
             var deleteFolder = Substitute.For<ICommand>();
             var userFolder = new StyleFolderViewModel("Mine", new IStyleMenuItem[] { new StyleCheckableItemViewModel("A", false, () => { }) }, deleteFolder);
-            var builtIn = new StyleFolderViewModel("Built-in", new[] { new StyleMenuItemViewModel(Style("B", StyleOrigins.InBuild), EmptyStyleToolTip.Instance, StyleSetter.SetAction.Remove, true, false, null!, null!, null!, null!, null!) });
+            var builtIn = new StyleFolderViewModel("Built-in", new[] { new StyleMenuItemViewModel(Style("B", StyleOrigins.InBuild), EmptyStyleToolTip.Instance, StyleSetter.SetAction.Apply, true, false, null!, null!, null!, null!, null!) });
 
             var userTree = new StyleTreeFolderViewModel(userFolder);
             var builtInTree = new StyleTreeFolderViewModel(builtIn);
@@ -251,7 +251,7 @@ namespace GARTARO.C1.ViewModels.Tests
             {
                 Manager.ActiveBrushableStyle = null;
                 Document.PrimarySelectedCollectionSelection!.PrimaryVariant.Returns(Variant);
-                var item = new BrushStyleMenuItemViewModel(Style, EmptyStyleToolTip.Instance, StyleSetter.SetAction.Remove, true, Click, Delete, null!);
+                var item = new BrushStyleMenuItemViewModel(Style, EmptyStyleToolTip.Instance, StyleSetter.SetAction.Apply, true, Click, Delete, null!);
                 return new BrushStyleTreeStyleViewModel(item, Document, Manager, CursorTools, () => ValidVariant, false, true, () => Shortcuts, true);
             }
         }

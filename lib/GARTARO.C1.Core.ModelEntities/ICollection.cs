@@ -19,8 +19,8 @@ namespace GARTARO.C1.Core.ModelEntities
         bool IsDisposed { get; }
 
         /// <summary>
-        /// The child collections; <c>null</c> or empty for a collection without children.
+        /// The child collections; never null, empty for a collection without children.
         /// </summary>
-        IEnumerable<ICollection>? Collections { get; }
+        IEnumerable<ICollection> Collections { get; }
     }
 }

@@ -13,6 +13,7 @@ namespace GARTARO.C1.Core.StylesSupport
         /// </summary>
         public enum SetAction
         {
+            Apply,
             Remove
         }
 

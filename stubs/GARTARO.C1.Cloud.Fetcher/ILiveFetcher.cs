@@ -11,7 +11,7 @@ namespace GARTARO.C1.Cloud.Fetcher
     /// <summary>
     /// Calls the live-sharing service; each call answers through its success or its error callback.
     /// </summary>
-    public interface ILiveFetcher
+    public interface ILiveFetcher : IDisposable
     {
         Task List(CloudSessionListRequest argRequest, Action<CloudSessionListResponse> argOnSuccess, Action<CloudFetcherError> argOnError, CancellationToken argCancellationToken);
 
