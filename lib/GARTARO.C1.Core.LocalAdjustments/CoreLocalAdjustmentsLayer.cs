@@ -14,10 +14,10 @@ namespace GARTARO.C1.Core.LocalAdjustments
     /// <summary>
     /// One layer of a variant's local adjustments: its name, enabled state, opacity and clone
     /// method. The mask's pixels are the image core's, so the mask operations go to the variant's
-    /// core image, and a feather preview is applied or dropped there too. Change notifications use the core's names: "Name", "Enabled". The layer carries
-    /// its own adjustment values, so the tools read and write it as they would the variant; what
-    /// belongs to the whole variant (image, settings, layers, undo, document, engine) is the
-    /// variant's.
+    /// core image, and a feather preview is applied or dropped there too. Change notifications use
+    /// the core's names: "Name", "Enabled". The layer carries its own adjustment values, so the
+    /// tools read and write it as they would the variant; what belongs to the whole variant (image,
+    /// settings, layers, undo, document, engine) is the variant's.
     /// </summary>
     public class CoreLocalAdjustmentsLayer : ICoreLocalAdjustmentsLayer, ICoreVariant, IMaskedCoreLocalAdjustmentsLayer
     {

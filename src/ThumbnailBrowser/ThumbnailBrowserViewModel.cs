@@ -122,7 +122,7 @@ public class ThumbnailBrowserViewModel : ViewModelBase, IThumbnailBrowserViewMod
 
     private void OnActiveCollectionPropertyChanged(object? argSender, PropertyChangedEventArgs argE)
     {
-        if (ReferenceEquals(argSender, m_activeCollection) && argE.PropertyName == nameof(ISimpleCollection.FilteredVariantCount))
+        if (argE.PropertyName == nameof(ISimpleCollection.FilteredVariantCount))
         {
             RefreshItems();
         }
