@@ -263,5 +263,21 @@ namespace GARTARO.C1.ViewModels.Tests
             m_presenter.Received(1).DisplayErrorDialog(error);
             m_activity.Received(1).Stop();
         }
+
+        [Fact]
+        public async Task Upload_ShowsTheErrorWhenTheAlbumCannotBeSubmitted()
+        {
+            var error = new CloudFetcherError(ErrorCode.Unknown) { ErrorRefID = "ref" };
+            AnswerBlobStates();
+            m_syncFetcher.AlbumSubmit(default!, default!, default!, default).ReturnsForAnyArgs(c =>
+            {
+                c.ArgAt<Action<CloudFetcherError?>>(2)(error);
+                return Task.CompletedTask;
+            });
+
+            await m_manager.Upload(CollectionWith(Guid.NewGuid(), ("a", true)), new CancellationTokenSource());
+
+            m_presenter.Received(1).DisplayErrorDialog(error);
+        }
     }
 }

@@ -96,9 +96,10 @@ namespace GARTARO.C1.ViewModels.Tests
 
         /// <summary>
         /// Builds the manager as the program does, answers the session list from the pages (a null page
-        /// is a listing error), and delivers LicenseValidated to the handler that subscribed on the bus.
+        /// is a listing error, or a null response where argNullIsError is false), and delivers
+        /// LicenseValidated to the handler that subscribed on the bus.
         /// </summary>
-        private BriviVelLiveAutoResumeManager ResumeAfterLicenseValidated(Dictionary<string, CloudSessionListResponse?> argPages)
+        private BriviVelLiveAutoResumeManager ResumeAfterLicenseValidated(Dictionary<string, CloudSessionListResponse?> argPages, bool argNullIsError = true)
         {
             var guid = Guid.NewGuid();
             m_document.UUID.Returns(guid);
@@ -113,8 +114,9 @@ namespace GARTARO.C1.ViewModels.Tests
                 var request = c.ArgAt<CloudSessionListRequest>(0);
                 Assert.Equal(guid.ToString(), request.ResourceUuid);
                 m_askedTokens.Add(request.NextPageToken);
+                Assert.True(m_askedTokens.Count < 10, "the same page is asked for again and again");
                 var page = argPages[request.NextPageToken];
-                if (page == null)
+                if (page == null && argNullIsError)
                 {
                     c.ArgAt<Action<CloudFetcherError>>(2)(CloudFetcherError.Unknown);
                 }
@@ -182,6 +184,22 @@ namespace GARTARO.C1.ViewModels.Tests
                 ["page2"] = null,
                 ["page3"] = SessionPage(""),
             });
+
+            Assert.Equal(new[] { "", "page2" }, m_askedTokens);
+            Assert.Empty(m_resumed);
+        }
+
+        [Fact]
+        public void AutoResume_NullResponseForALaterPageStopsPaging()
+        {
+            m_settings.BriviVelLiveAutoResumeEnabled.Returns(true);
+            m_licenseValidator.LicenseValidated.Returns(true);
+
+            using var manager = ResumeAfterLicenseValidated(new Dictionary<string, CloudSessionListResponse?>
+            {
+                [""] = SessionPage("page2", ("s1", "c1", "Album 1")),
+                ["page2"] = null,
+            }, argNullIsError: false);
 
             Assert.Equal(new[] { "", "page2" }, m_askedTokens);
             Assert.Empty(m_resumed);

@@ -75,11 +75,10 @@ namespace GARTARO.C1.ViewModels.Components.BriviVelLive
             PopulateAllCollectionsOfDocument();
             void OnSuccess()
             {
-                Interlocked.Decrement(ref m_remainingSessionsToResume);
                 // Only the callback that brings the pending count to zero ends the cycle. With
                 // three sessions, the first two callbacks return here and the third decides
                 // between retrying and finishing.
-                if (m_remainingSessionsToResume > 0)
+                if (Interlocked.Decrement(ref m_remainingSessionsToResume) > 0)
                 {
                     return;
                 }
@@ -107,9 +106,8 @@ namespace GARTARO.C1.ViewModels.Components.BriviVelLive
                     ResumeAllSessionsForDocument();
                     return;
                 }
-                Interlocked.Decrement(ref m_remainingSessionsToResume);
                 m_hasError = true;
-                if (m_remainingSessionsToResume > 0)
+                if (Interlocked.Decrement(ref m_remainingSessionsToResume) > 0)
                 {
                     return;
                 }
@@ -130,7 +128,7 @@ namespace GARTARO.C1.ViewModels.Components.BriviVelLive
                         // Incremented before ResumeSession is invoked, so a callback that
                         // completes synchronously cannot drive the count to zero while later
                         // sessions are still being started.
-                        m_remainingSessionsToResume++;
+                        Interlocked.Increment(ref m_remainingSessionsToResume);
                         sessionsWereResumed = true;
                         ResumeSession?.Invoke(cloudSession, OnSuccess, OnError);
                     }
@@ -168,12 +166,13 @@ namespace GARTARO.C1.ViewModels.Components.BriviVelLive
             var sessionsList = new List<CloudSession>();
             void OnListSuccess(CloudSessionListResponse response)
             {
+                // The captured token is updated by the callback, which drives the do-while loop. A
+                // null response is a listing error, so the same page is not requested again.
                 if (response == null)
                 {
+                    OnListError(CloudFetcherError.Unknown);
                     return;
                 }
-                // The captured token is updated by the callback, which drives the do-while loop. A
-                // null response leaves it unchanged, so the same page would be requested again.
                 nextPageToken = response.NextPageToken;
                 sessionsList.AddRange(response.CloudSessions);
                 GetAvailableFeatures?.Invoke(response.CurrentQuota);
@@ -325,6 +324,7 @@ namespace GARTARO.C1.ViewModels.Components.BriviVelLive
 
         public void Dispose()
         {
+            m_messageBus.Unsubscribe<LicenseValidated>(this);
             // Cancelling stops a page fetch that is still running, so no retry starts after
             // disposal.
             m_fetcherTaskCancelation.Cancel();

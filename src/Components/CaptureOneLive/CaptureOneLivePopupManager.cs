@@ -494,6 +494,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             {
                 LogLine(TraceLevel.Info, TraceTag.Default, "Capture One Live: Stopped COL session " + argLiveSessionUuid + ".");
                 m_sessionManagersDictionary.Remove(argLiveSessionUuid);
+                sessionManager.Dispose();
                 RemoveLiveSessionFromList(argLiveSessionUuid);
 
                 if (cloudId != null)
@@ -586,7 +587,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 return;
             }
             m_liveProjectsList.Remove(item);
-            LiveSessionsListChanged?.Invoke(this, EventArgs.Empty);
+            LiveProjectsListChanged?.Invoke(this, EventArgs.Empty);
         }
 
         private void RemoveChildSessionFromList(string argLiveSessionUuid)
@@ -720,6 +721,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 CloudSession existingLiveSession = m_liveSessionsList.FirstOrDefault(i => i.Uuid == argResumedSession.Uuid);
                 if (existingLiveSession == null)
                 {
+                    argOnSuccess.Invoke();
                     return;
                 }
 
@@ -1159,10 +1161,11 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 Action<byte[]> dataTaken = delegate (byte[] argData)
                 {
                     using (var memStream = new System.IO.MemoryStream(argData))
+                    using (var image = System.Drawing.Image.FromStream(memStream))
                     {
-                        // The stream is disposed only after the image has been converted to a
-                        // BitmapSource.
-                        System.Windows.Media.Imaging.BitmapSource bitmapSource = BitmapHelper.BitmapToBitmapSource(System.Drawing.Image.FromStream(memStream));
+                        // The stream and the image are disposed only after the image has been
+                        // converted to a BitmapSource.
+                        System.Windows.Media.Imaging.BitmapSource bitmapSource = BitmapHelper.BitmapToBitmapSource(image);
                         LiveSessionsThumbnailsDictionary[session.Uuid] = bitmapSource;
                         LiveSessionsListThumbnailFetched?.Invoke(this, new LiveThumbnailFetchedEventArgs(session.Uuid));
                     }
@@ -1192,8 +1195,9 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 Action<byte[]> dataTaken = delegate (byte[] argData)
                 {
                     using (var memStream = new System.IO.MemoryStream(argData))
+                    using (var image = System.Drawing.Image.FromStream(memStream))
                     {
-                        System.Windows.Media.Imaging.BitmapSource bitmapSource = BitmapHelper.BitmapToBitmapSource(System.Drawing.Image.FromStream(memStream));
+                        System.Windows.Media.Imaging.BitmapSource bitmapSource = BitmapHelper.BitmapToBitmapSource(image);
                         LiveProjectsThumbnailsDictionary[project.Uuid] = bitmapSource;
                         LiveProjectsListThumbnailFetched?.Invoke(this, new LiveThumbnailFetchedEventArgs(project.Uuid));
                     }
@@ -1739,14 +1743,18 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
         private bool HasFailedVariants()
         {
             bool hasFailedVariants = false;
-            // Only top-level sessions are inspected here.
-            foreach (CloudSession cloudSession in m_liveSessionsList)
+            // Only top-level sessions are inspected here. The tick runs on a pool thread, so the
+            // list is held while it is enumerated.
+            lock (m_liveSessionsList.SyncRoot)
             {
-                IBriviVelLiveSessionManager liveSessionManager;
-                if (m_sessionManagersDictionary.TryGetValue(cloudSession.Uuid, out liveSessionManager) && liveSessionManager.HasFailedVariants)
+                foreach (CloudSession cloudSession in m_liveSessionsList)
                 {
-                    hasFailedVariants = true;
-                    break;
+                    IBriviVelLiveSessionManager liveSessionManager;
+                    if (m_sessionManagersDictionary.TryGetValue(cloudSession.Uuid, out liveSessionManager) && liveSessionManager.HasFailedVariants)
+                    {
+                        hasFailedVariants = true;
+                        break;
+                    }
                 }
             }
             return hasFailedVariants;

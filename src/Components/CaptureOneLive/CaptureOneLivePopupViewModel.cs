@@ -401,6 +401,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                     () => {
                         m_captureOneLiveDispatcher.ExecuteOnMainThread(() =>
                         {
+                            IsSessionListLoadingMore = false;
                             SessionListStatus = LiveSessionListStatus.Error;
                             ActiveSessionsLabel = Localize.NO_ACTIVE_COLLECTIONS_CAPTURE_ONE_LIVE;
                         });
@@ -429,8 +430,8 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             }
 
             // Options are disabled while the request is in flight. The failure callback turns them
-            // back on. On success, UpdatePopupBasedOnQuota does this for collections, but the
-            // project success path does not.
+            // back on. On success, UpdatePopupBasedOnQuota does this for collections, and the
+            // project success path does it itself.
             StartNewSharingDeactivated();
 
             if (m_currentFolder.LiveMenuItemType == CaptureOneLiveCollectionMenuItem.MenuItemType.Collection)
@@ -478,12 +479,14 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             // routes Albums and Favorites items to this method.
             ProjectType projectType = m_currentFolder.LiveMenuItemType == CaptureOneLiveCollectionMenuItem.MenuItemType.Albums ? ProjectType.Album : ProjectType.Folder;
 
-            // Creating a project returns no quota, so only the selector is reset.
+            // Creating a project returns no quota, so the selector is reset and the options are
+            // turned back on here.
             Action onSuccess = () =>
             {
                 m_captureOneLiveDispatcher.ExecuteOnMainThread(() =>
                 {
                     CurrentFolder = m_placeholderCollectionMenuItem;
+                    StartNewSharingActivated();
                 });
             };
 

@@ -408,6 +408,7 @@ namespace GARTARO.C1.ViewModels.Components.CloudTransfer
                 var albumSubmitRequest = new AlbumSubmitRequest { Uuid = albumCreateRequest.Album.Uuid };
                 Action<AlbumSubmitResponse?> onSuccessAlbum = (_) => {};
                 await m_syncFetcher.AlbumSubmit(albumSubmitRequest, onSuccessAlbum, onError, argCancellationTokenSource.Token);
+                ThrowIfCancelledOrErrorOccured(argCancellationTokenSource, error);
                 Log.LogLineApplication($"Cloud Transfer: Album submitted for {collectionUUID}.");
             }
             catch (OperationCanceledException)
