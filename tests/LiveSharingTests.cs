@@ -172,8 +172,10 @@ namespace GARTARO.C1.ViewModels.Tests
             Assert.Empty(m_resumed);
         }
 
-        [Fact]
-        public void AutoResume_ListingErrorStopsPagingAndResumesNothing()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AutoResume_ListingErrorOrNullPageStopsPagingAndResumesNothing(bool argNullIsError)
         {
             m_settings.BriviVelLiveAutoResumeEnabled.Returns(true);
             m_licenseValidator.LicenseValidated.Returns(true);
@@ -183,23 +185,7 @@ namespace GARTARO.C1.ViewModels.Tests
                 [""] = SessionPage("page2", ("s1", "c1", "Album 1")),
                 ["page2"] = null,
                 ["page3"] = SessionPage(""),
-            });
-
-            Assert.Equal(new[] { "", "page2" }, m_askedTokens);
-            Assert.Empty(m_resumed);
-        }
-
-        [Fact]
-        public void AutoResume_NullResponseForALaterPageStopsPaging()
-        {
-            m_settings.BriviVelLiveAutoResumeEnabled.Returns(true);
-            m_licenseValidator.LicenseValidated.Returns(true);
-
-            using var manager = ResumeAfterLicenseValidated(new Dictionary<string, CloudSessionListResponse?>
-            {
-                [""] = SessionPage("page2", ("s1", "c1", "Album 1")),
-                ["page2"] = null,
-            }, argNullIsError: false);
+            }, argNullIsError);
 
             Assert.Equal(new[] { "", "page2" }, m_askedTokens);
             Assert.Empty(m_resumed);
