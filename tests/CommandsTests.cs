@@ -40,7 +40,7 @@ namespace GARTARO.C1.ViewModels.Tests
         }
 
         [Fact]
-        public void AdvancedCommandShortcuts_SerializedEntriesReplaceListAndUnknownGroupFallsBackToApplyStyle()
+        public void AdvancedCommandShortcuts_SerializedEntriesReplaceListAndUnknownGroupIsSkipped()
         {
             var shortcuts = new AdvancedCommandShortcuts();
             var bound = new List<Keys>();
@@ -48,7 +48,8 @@ namespace GARTARO.C1.ViewModels.Tests
             var serialized = new[]
             {
                 new SerializedAdvancedCommandShortcut { Group = "SelectStyleBrush", Item = "b1", ItemText = "Brush", Shortcut = (int)(Keys.Shift | Keys.F3) },
-                new SerializedAdvancedCommandShortcut { Group = "NoSuchGroup", Item = "s1", ItemText = "Style", Shortcut = 0 }
+                new SerializedAdvancedCommandShortcut { Group = "NoSuchGroup", Item = "x1", ItemText = "Renamed", Shortcut = (int)Keys.F4 },
+                new SerializedAdvancedCommandShortcut { Group = "ApplyStyle", Item = "s1", ItemText = "Style", Shortcut = 0 }
             };
             bound.Clear();
 

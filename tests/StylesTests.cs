@@ -348,6 +348,11 @@ namespace GARTARO.C1.ViewModels.Tests
             Assert.False(applyToNewLayer.IsEnabled);
             Assert.Equal(I18N.MAX_LAYERS_REACHED, applyToNewLayer.ToolTip);
 
+            layers.Count.Returns(14);
+            brush.UpdateContextMenuCommand.Execute(null);
+            Assert.True(applyToNewLayer.IsEnabled);
+            Assert.Null(applyToNewLayer.ToolTip);
+
             var emptyStyle = new BrushFixture();
             emptyStyle.Style.GetSetKeys().Returns(new[] { "UUID" });
             var emptyBrush = emptyStyle.Create();

@@ -8,6 +8,7 @@ namespace GARTARO.C1.Localization
         public static string OFFLINE_VIEWER_TEXT => "Image offline";
         public static string PROOFING => "Proofing";
         public static string WIZARD_IMPORT_ACTION_DESCRIPTION => "Importing images";
+        public static string WIZARD_LAYOUT_ACTION_DESCRIPTION => "Applying the layout";
         public static string SHOW_ONLY_RECOMMENDED => "Show only recommended";
         public static string SHOW_ALL => "Show all";
         public static string CANT_RENAME_SELECTION_TITLE => "Cannot rename";

@@ -59,9 +59,12 @@ namespace GARTARO.C1.ViewModels.Commands
 
             foreach (var serializedAdvancedCommandShortcut in argSerializedAdvancedCommandShortcuts)
             {
-                // An unrecognised group name leaves the enum default and the entry is still added.
-                // Shortcut is cast to Keys without checking.
-                System.Enum.TryParse<AdvancedCommandGroup>(serializedAdvancedCommandShortcut.Group, out var result);
+                // An entry whose group name is not recognised is skipped. Shortcut is cast to Keys
+                // without checking.
+                if (!System.Enum.TryParse<AdvancedCommandGroup>(serializedAdvancedCommandShortcut.Group, out var result))
+                {
+                    continue;
+                }
                 AddAdvancedCommandShortcutWithKeyBinding(result, serializedAdvancedCommandShortcut.Item, serializedAdvancedCommandShortcut.ItemText, (Keys) serializedAdvancedCommandShortcut.Shortcut);
             }
         }

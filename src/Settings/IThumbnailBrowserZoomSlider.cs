@@ -12,5 +12,6 @@ namespace GARTARO.C1.ViewModels.Settings
         float SliderMaximum { get; }
         float IncrementValue { get; }
         bool ShowSliderValueLabel { get; }
+        string ZoomTextToolTip { get; }
     }
 }

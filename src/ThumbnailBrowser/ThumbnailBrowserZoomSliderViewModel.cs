@@ -59,13 +59,11 @@ public class ThumbnailBrowserZoomSliderViewModel : ViewModelBase
     {
         MinimumThumbnailSize = argSliderValues.MinimumThumbnailSize;
         MaximumThumbnailSize = argSliderValues.MaximumThumbnailSize;
-        // Assigned again a few lines below with the same source value. The second assignment has
-        // no extra effect.
         ZoomCommandIncreaseRatioButton = argSliderValues.ZoomCommandIncreaseRatioButton;
         SliderMaximum = argSliderValues.SliderMaximum;
         SliderMinimum = argSliderValues.SliderMinimum;
         IncrementValue = argSliderValues.IncrementValue;
-        ZoomCommandIncreaseRatioButton = argSliderValues.ZoomCommandIncreaseRatioButton;
+        ZoomTextToolTip = argSliderValues.ZoomTextToolTip;
         SliderValueLabelVisible = argSliderValues.ShowSliderValueLabel ? Visibility.Visible : Visibility.Collapsed;
 
         // Steps up by ZoomCommandIncreaseRatioButton and clamps at SliderMaximum. For example,
@@ -100,8 +98,8 @@ public class ThumbnailBrowserZoomSliderViewModel : ViewModelBase
     /// <summary>
     /// The mapping is piecewise. Up to 50 it returns the minimum size plus the value; for example,
     /// a minimum of 100 and a value of 30 give 130. From 51 to 95 it returns the value times 4, so
-    /// 60 gives 240. Above 95 it returns the maximum size. The middle band ignores the configured
-    /// sizes, so the result is not continuous at 50 and 95.
+    /// 60 gives 240, kept between the size at 50 and the maximum size. Above 95 it returns the
+    /// maximum size.
     /// </summary>
     private int RemapZoomValue([NotNull] int argValue)
     {
@@ -112,7 +110,7 @@ public class ThumbnailBrowserZoomSliderViewModel : ViewModelBase
         }
         else if (argValue > 50 && argValue <= 95)
         {
-            result = argValue * 4;
+            result = Math.Min(MaximumThumbnailSize, Math.Max(MinimumThumbnailSize + 50, argValue * 4));
         }
         else if (argValue > 95 && argValue <= 100)
         {

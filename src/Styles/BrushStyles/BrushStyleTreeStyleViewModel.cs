@@ -306,9 +306,13 @@ public class BrushStyleTreeStyleViewModel : ViewModelBase, IStyleTreeMenuItem, I
             return;
         }
 
-        // Leaves the item as is while there is room for at least one more layer.
+        // Enables the item again while there is room for at least one more layer.
         if (currentVariant.LocalAdjustmentsLayers.CanMoreLayersBeAdded(1))
+        {
+            m_applyToNewLayerMenuItem!.IsEnabled = true;
+            m_applyToNewLayerMenuItem.ToolTip = null;
             return;
+        }
 
         m_applyToNewLayerMenuItem!.IsEnabled = false;
         m_applyToNewLayerMenuItem.ToolTip = I18N.MAX_LAYERS_REACHED;

@@ -60,7 +60,7 @@ public class LayoutPageViewModel : ViewModelBase, IWizardPage, IPagePreMainFormA
     public bool IsAvailable => m_isAvailableByLicense();
 
     /// <inheritdoc />
-    public string ActionDescription => I18N.WIZARD_IMPORT_ACTION_DESCRIPTION;
+    public string ActionDescription => I18N.WIZARD_LAYOUT_ACTION_DESCRIPTION;
 
     /// <inheritdoc />
     public void Action()
