@@ -120,6 +120,11 @@ namespace GARTARO.C1.ViewModels.Tests
             core.RaiseSelectionChanged();
             Assert.Equal(3, list.SelectedLayerIndex);
             bus.Received(1).Post(Arg.Any<LayerChangedMessage>()); // the background posts no message
+
+            list.SelectedLayerIndex = 1;
+            list.SelectedLayerIndex = -1; // the view clears its selection
+            Assert.Equal(3, list.SelectedLayerIndex);
+            Assert.True(list.IsBackgroundSelected);
         }
 
         [Fact]

@@ -164,6 +164,9 @@ namespace GARTARO.C1.ViewModels.Tests
             variant.LocalAdjustmentsLayers.Returns(layers);
             Assert.IsType<DisabledPresetMenuItemViewModel>(generator.Generate().Last());
 
+            variant.LocalAdjustmentsLayers.Returns((ILocalAdjustmentsLayerCollection?)null);
+            Assert.Equal(new[] { true, true, true, false, true }, generator.Generate().Select(i => ((NamedMenuItemViewModel)i).IsEnabled));
+
             writable = false;
             Assert.Equal(8, generator.Generate().OfType<DisabledPresetMenuItemViewModel>().Count());
         }

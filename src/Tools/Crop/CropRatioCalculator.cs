@@ -59,8 +59,8 @@ namespace GARTARO.C1.ViewModels.Tools.Crop
 				factor++;
 			}
 
-			// The loop ran past the limit without a match, so the original values are kept.
-			if (factor <= c_maxFactor)
+			// Without a match up to the limit, the original values are kept.
+			if (Math.Abs((float) newWidth / newHeight - fullRatio) <= 0.01)
 			{
 				width = newWidth;
 				height = newHeight;

@@ -64,7 +64,7 @@ namespace GARTARO.C1.ViewModels.Tools.Dehaze
 		#region IHandleKeyedMessage<PrimaryVariantPropertyChangedMessage,string> Implementation
 
 		IEnumerable<string> IHandleKeyedMessage<PrimaryVariantPropertyChangedMessage, string>.KeyFilter { get; }
-			= new[] { nameof(PrimaryVariantPropertyChangedMessage.PropertyName) };
+			= new[] { DehazePropertiesProvider.DehazeColorPropertyName, DehazePropertiesProvider.CalculatedDehazeColorPropertyName };
 
 		/// <summary>
 		/// Gets the ToolId of this tool.
@@ -220,8 +220,8 @@ namespace GARTARO.C1.ViewModels.Tools.Dehaze
 				SetModelToManual();
 			}
 
-			// Every primary-variant property change refreshes both the selected mode and the
-			// colour patch.
+			// Every change of the dehaze colour or the calculated colour refreshes both the selected
+			// mode and the colour patch.
 			UpdateHazeColor();
 		}
 

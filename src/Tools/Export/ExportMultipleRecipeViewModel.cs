@@ -651,6 +651,11 @@ namespace GARTARO.C1.ViewModels.Tools.Export
             // disposed instance.
             this.m_delayTimer.Elapsed -= this.M_delayTimer_Elapsed;
             this.m_delayTimer.Dispose();
+            // The editor can outlive this view model, so its strong event is detached too.
+            if (this.RecipeEditor != null)
+            {
+                this.RecipeEditor.DestinationChanged -= this.M_recipeEditor_OnSelectionChanged;
+            }
         }
     }
 }

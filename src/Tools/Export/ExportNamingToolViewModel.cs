@@ -46,16 +46,15 @@ namespace GARTARO.C1.ViewModels.Tools.Export {
             // instance to unsubscribe from.
             m_selectedDestination = m_fallbackSettings;
 
-            Collection = argCollection;
+            m_collection = argCollection;
             m_destinationDocumentManager = argDestinationDocumentManager;
             NamingManager = argNamingManager;
             CounterValueEditor = argCounterValueEditor;
             TokenEditor = argTokenEditor;
 
             if (Collection != null) {
-                // Before the Collection setter runs the field is null; the setter then removes
-                // from and adds to the collection, so in the end this view model is subscribed
-                // twice.
+                // The field is set directly above, so this is the one subscription to the
+                // collection.
                 PropertyChangedEventManager.AddHandler(Collection, CollectionPrimaryVariantChanged, nameof(Collection.PrimaryVariant));
             }
 
@@ -352,8 +351,10 @@ namespace GARTARO.C1.ViewModels.Tools.Export {
 
         public void Dispose() {
             ((INotifyPropertyChanged) m_selectedDestination).PropertyChanged -= OnSelectedDestinationPropertyChanged;
-            // The collection handler is detached once, while construction attached it twice.
             PropertyChangedEventManager.RemoveHandler(Collection, CollectionPrimaryVariantChanged, nameof(Collection.PrimaryVariant));
+            if (m_namingManager != null) {
+                PropertyChangedEventManager.RemoveHandler(m_namingManager, OnNamingManagerTokensChanged, nameof(NamingManager.TokenNameRepresentation));
+            }
 
             if (m_destinationDocumentManager != null) {
                 WeakEventManager<IDestinationDocumentManager, SelectedDestinationChangedArgs>.RemoveHandler(m_destinationDocumentManager, nameof(m_destinationDocumentManager.SelectedDestinationChanged), OnSelectedDestinationChanged);

@@ -66,7 +66,7 @@ namespace GARTARO.C1.ViewModels.Tools.Lcc
 			IEnumerable<IStyle> recommendedPresets = GetRecommendedPresets(argAllPresets);
 
 			// When a layer is active, a preset must also be applicable to layers to stay enabled.
-			if (layers.ActiveLayer is null)
+			if (layers?.ActiveLayer is null)
 			{
 				return recommendedPresets
 					   .Select(s => s.IsLCCCompatible(image)

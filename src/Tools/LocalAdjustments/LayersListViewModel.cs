@@ -568,11 +568,11 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments
 
             int viewIndex = argValue;
             // An out-of-range value, including -1 from the view clearing its selection, falls back
-            // to the background without calling the engine. IsBackgroundSelected is not updated on
-            // this path.
+            // to the background without calling the engine.
             if (viewIndex < 0 || viewIndex >= GetLayersWithBackgroundCount())
             {
                 m_selectedLayerIndex = GetBackgroundIndex();
+                UpdateIsBackgroundSelected();
                 NotifySelectedLayerIndexChanged();
                 return;
             }

@@ -193,8 +193,9 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments
     }
 
     /// <summary>
-    /// Returns false if applying or cancelling throws. In every case the instance is unregistered,
-    /// so a session is finished by exactly one call.
+    /// Returns false if applying or cancelling throws, with the spinner hidden and the timer
+    /// stopped. In every case the instance is unregistered, so a session is finished by exactly
+    /// one call.
     /// </summary>
     public bool ApplyOrCancelFeatherMaskResult( bool argMaskApplied )
     {
@@ -221,6 +222,7 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments
       }
       catch
       {
+        HideSpinnerAndStopTimer();
         return false;
       }
       finally

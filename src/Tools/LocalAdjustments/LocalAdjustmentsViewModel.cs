@@ -138,6 +138,7 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments
         case nameof(LayersViewModel.SelectedLayerEditable):
           OnPropertyChanged(nameof(IsRemoveButtonEnabled));
           OnPropertyChanged(nameof(IsLayerLocalAndEditable));
+          OnPropertyChanged(nameof(IsLumaEnabled));
           break;
         case nameof(LayersViewModel.SelectedLayerEnabled):
           OnPropertyChanged(nameof(IsLayerLocalAndEditable));
