@@ -752,24 +752,24 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 
         private void OnManagerSessionListUpdated(object argSender, EventArgs argE)
         {
-            List<CaptureOneLiveItemViewModel> argList = new List<CaptureOneLiveItemViewModel>();
+            List<CaptureOneLiveItemViewModel> itemViewModels = new List<CaptureOneLiveItemViewModel>();
             // Projects are placed first and sessions are appended after them, so one session
             // update redraws the whole cloud list in that order.
-            argList = this.CreateProjectList();
-            var l = m_captureOneLivePopupManager.LiveSessionsList.ToList();
+            itemViewModels = this.CreateProjectList();
+            var sessions = m_captureOneLivePopupManager.LiveSessionsList.ToList();
             // This callback asks before stopping a share, and holds the popup open while the
             // dialog is up.
-            var c = new Func<bool>(() => 
+            var displayStopSharingWarning = new Func<bool>(() => 
             {
                 StaysOpen = true;
-                var aux = m_messagePresenter.DisplayStopSharingDialog();
+                var stopConfirmed = m_messagePresenter.DisplayStopSharingDialog();
                 StaysOpen = false;
-                return aux;
+                return stopConfirmed;
             });
 
-            foreach (var session in l)
+            foreach (var session in sessions)
             {
-                var vm = new CaptureOneLiveSessionItemViewModel(session, m_captureOneLivePopupManager, m_captureOneLivePopupManager.Document.MessageBus, c, DisplayFailedVariantsErrorDialog, m_captureOneLivePopupManager.GetLiveSessionItemState(session), m_captureOneLiveDispatcher, m_analyticsCustomHeader);
+                var vm = new CaptureOneLiveSessionItemViewModel(session, m_captureOneLivePopupManager, m_captureOneLivePopupManager.Document.MessageBus, displayStopSharingWarning, DisplayFailedVariantsErrorDialog, m_captureOneLivePopupManager.GetLiveSessionItemState(session), m_captureOneLiveDispatcher, m_analyticsCustomHeader);
                 // The view model is marked loaded only when the cache has an entry. A null entry
                 // shows the empty thumbnail instead of waiting forever. Missing entries are filled
                 // later by the thumbnail-fetched handlers.
@@ -778,12 +778,12 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                     vm.ThumbnailBitmap = thumbnail ?? m_emptyThumbnail;
                     vm.IsThumbnailLoaded = true;
                 }
-                argList.Add(vm);
+                itemViewModels.Add(vm);
             }
 
             m_captureOneLiveDispatcher.ExecuteOnMainThread(() =>
             {
-                CloudList = argList;
+                CloudList = itemViewModels;
 
                 // Empty status is decided here, after sessions and projects are both in the list.
                 SessionListStatus = CloudList.Any() ? LiveSessionListStatus.NonEmpty : LiveSessionListStatus.Empty;
@@ -814,14 +814,14 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
 
         private List<CaptureOneLiveItemViewModel> CreateProjectList()
         {
-            var argList = new List<CaptureOneLiveItemViewModel>();
-            var l = m_captureOneLivePopupManager.LiveProjectsList.ToList();
-            var c = new Func<bool>(() =>
+            var itemViewModels = new List<CaptureOneLiveItemViewModel>();
+            var projects = m_captureOneLivePopupManager.LiveProjectsList.ToList();
+            var displayStopSharingWarning = new Func<bool>(() =>
             {
                 StaysOpen = true;
-                var aux = m_messagePresenter.DisplayStopSharingDialog();
+                var stopConfirmed = m_messagePresenter.DisplayStopSharingDialog();
                 StaysOpen = false;
-                return aux;
+                return stopConfirmed;
             });
 
             // Opening a project's child sessions only flips the view flag. The child list itself
@@ -831,9 +831,9 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 IsInChildView = true;
             });
 
-            foreach (var project in l)
+            foreach (var project in projects)
             {
-                var vm = new CaptureOneLiveProjectItemViewModel(project, m_captureOneLivePopupManager, m_captureOneLivePopupManager.Document.MessageBus, c, navigateToChildSessionsCallback, m_captureOneLivePopupManager.GetLiveProjectItemState(project), m_captureOneLiveDispatcher, m_analyticsCustomHeader);
+                var vm = new CaptureOneLiveProjectItemViewModel(project, m_captureOneLivePopupManager, m_captureOneLivePopupManager.Document.MessageBus, displayStopSharingWarning, navigateToChildSessionsCallback, m_captureOneLivePopupManager.GetLiveProjectItemState(project), m_captureOneLiveDispatcher, m_analyticsCustomHeader);
 
                 if (m_captureOneLivePopupManager.LiveProjectsThumbnailsDictionary.TryGetValue(project.Uuid, out var thumbnail))
                 {
@@ -841,26 +841,26 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                     vm.IsThumbnailLoaded = true;
                 }
 
-                argList.Add(vm);
+                itemViewModels.Add(vm);
             }
-            return argList;
+            return itemViewModels;
         }
 
         private void OnManagerChildListUpdated(object argSender, EventArgs argE)
         {
-            var argList = new List<CaptureOneLiveSessionItemViewModel>();
-            var l = m_captureOneLivePopupManager.LiveChildSessionsList.ToList();
-            var c = new Func<bool>(() =>
+            var itemViewModels = new List<CaptureOneLiveSessionItemViewModel>();
+            var sessions = m_captureOneLivePopupManager.LiveChildSessionsList.ToList();
+            var displayStopSharingWarning = new Func<bool>(() =>
             {
                 StaysOpen = true;
-                var aux = m_messagePresenter.DisplayStopSharingDialog();
+                var stopConfirmed = m_messagePresenter.DisplayStopSharingDialog();
                 StaysOpen = false;
-                return aux;
+                return stopConfirmed;
             });
 
-            foreach (var session in l)
+            foreach (var session in sessions)
             {
-                var vm = new CaptureOneLiveSessionItemViewModel(session, m_captureOneLivePopupManager, m_captureOneLivePopupManager.Document.MessageBus, c, DisplayFailedVariantsErrorDialog, m_captureOneLivePopupManager.GetLiveSessionItemState(session), m_captureOneLiveDispatcher, m_analyticsCustomHeader);
+                var vm = new CaptureOneLiveSessionItemViewModel(session, m_captureOneLivePopupManager, m_captureOneLivePopupManager.Document.MessageBus, displayStopSharingWarning, DisplayFailedVariantsErrorDialog, m_captureOneLivePopupManager.GetLiveSessionItemState(session), m_captureOneLiveDispatcher, m_analyticsCustomHeader);
 
                 if (m_captureOneLivePopupManager.LiveSessionsThumbnailsDictionary.TryGetValue(session.Uuid, out var thumbnail))
                 {
@@ -868,12 +868,12 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                     vm.IsThumbnailLoaded = true;
                 }
 
-                argList.Add(vm);
+                itemViewModels.Add(vm);
             }
 
             m_captureOneLiveDispatcher.ExecuteOnMainThread(() =>
             {
-                ChildSessions = argList;
+                ChildSessions = itemViewModels;
                 ChildListStatus = ChildSessions.Any() ? LiveSessionListStatus.NonEmpty : LiveSessionListStatus.Empty;
 
                 // Child paging state is refreshed with each list update. This is what clears
