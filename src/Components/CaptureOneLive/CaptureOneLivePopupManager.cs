@@ -447,11 +447,11 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 UpdateProjectCollectionStatus(projectType, null);
                 UpdateProjectCollectionIsLoading(projectType, false);
             };
-            ProjectDeleteRequest argLiveProjectDeleteRequest = new ProjectDeleteRequest()
+            ProjectDeleteRequest projectDeleteRequest = new ProjectDeleteRequest()
             {
                 ProjectUuid = argUuid
             };
-            await m_liveFetcher.ProjectDelete(argLiveProjectDeleteRequest, onSuccess, onError, argAnalyticsCustomHeader);
+            await m_liveFetcher.ProjectDelete(projectDeleteRequest, onSuccess, onError, argAnalyticsCustomHeader);
         }
 
         public async System.Threading.Tasks.Task StopLiveSession(string argLiveSessionUuid, Action argOnError, Dictionary<string, string> argAnalyticsCustomHeader = null)
@@ -1307,10 +1307,10 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
             {
                 return BriviVelLiveItemState.Inactive;
             }
-            IBriviVelLiveSessionManager value;
-            if (m_sessionManagersDictionary.TryGetValue(argLiveSession.Uuid, out value))
+            IBriviVelLiveSessionManager sessionManager;
+            if (m_sessionManagersDictionary.TryGetValue(argLiveSession.Uuid, out sessionManager))
             {
-                if (!value.IsResuming)
+                if (!sessionManager.IsResuming)
                 {
                     return BriviVelLiveItemState.Active;
                 }
