@@ -1787,7 +1787,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                 sessionManager.Value.Dispose();
             }
             m_autoResumeManager.Dispose();
-            ((IDisposable)m_liveFetcher).Dispose();
+            m_liveFetcher.Dispose();
             LiveSessionsListChanged = null;
             // Unsubscribing also covers disposal before collections were loaded.
             Document.CollectionsLoadedEvent -= OnCollectionsLoaded;
