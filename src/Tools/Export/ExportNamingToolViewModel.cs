@@ -156,11 +156,11 @@ namespace GARTARO.C1.ViewModels.Tools.Export {
                 return m_selectedDestination;
             }
             set {
-                ((INotifyPropertyChanged) m_selectedDestination).PropertyChanged -= OnSelectedDestinationPropertyChanged;
+                m_selectedDestination.PropertyChanged -= OnSelectedDestinationPropertyChanged;
                 // Null falls back to default settings, so Filename and the property-change hookup
                 // never meet a null destination.
                 m_selectedDestination = value ?? m_fallbackSettings;
-                ((INotifyPropertyChanged) m_selectedDestination).PropertyChanged += OnSelectedDestinationPropertyChanged;
+                m_selectedDestination.PropertyChanged += OnSelectedDestinationPropertyChanged;
                 OnPropertyChanged(string.Empty);
                 UpdateSample();
             }
@@ -350,7 +350,7 @@ namespace GARTARO.C1.ViewModels.Tools.Export {
         }
 
         public void Dispose() {
-            ((INotifyPropertyChanged) m_selectedDestination).PropertyChanged -= OnSelectedDestinationPropertyChanged;
+            m_selectedDestination.PropertyChanged -= OnSelectedDestinationPropertyChanged;
             PropertyChangedEventManager.RemoveHandler(Collection, CollectionPrimaryVariantChanged, nameof(Collection.PrimaryVariant));
             if (m_namingManager != null) {
                 PropertyChangedEventManager.RemoveHandler(m_namingManager, OnNamingManagerTokensChanged, nameof(NamingManager.TokenNameRepresentation));
