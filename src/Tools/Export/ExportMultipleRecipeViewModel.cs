@@ -632,11 +632,11 @@ namespace GARTARO.C1.ViewModels.Tools.Export
                         {
                             if (item.IsActive)
                             {
-                                this.RecipeEditor.ActivateDestinationSetting(((RecipeItemViewModel)argSender).Name);
+                                this.RecipeEditor.ActivateDestinationSetting(item.Name);
                             }
                             else
                             {
-                                this.RecipeEditor.DeactivateDestinationSetting(((RecipeItemViewModel)argSender).Name);
+                                this.RecipeEditor.DeactivateDestinationSetting(item.Name);
                             }
                         }
 
