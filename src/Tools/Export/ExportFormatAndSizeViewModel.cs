@@ -61,13 +61,12 @@ namespace GARTARO.C1.ViewModels.Tools.Export
             set
             {
                 // The handler is removed from the previous source before the swap, so the old
-                // destination can no longer raise change events here. Both casts need every
-                // destination, including the fallback, to implement INotifyPropertyChanged.
-                System.ComponentModel.PropertyChangedEventManager.RemoveHandler((System.ComponentModel.INotifyPropertyChanged)m_selectedDestination, SelectedDestination_PropertyChanged, string.Empty);
+                // destination can no longer raise change events here.
+                System.ComponentModel.PropertyChangedEventManager.RemoveHandler(m_selectedDestination, SelectedDestination_PropertyChanged, string.Empty);
                 // A null value becomes the fallback settings, so Format, TiffBits and the other
                 // properties always have something to read.
                 m_selectedDestination = value ?? m_fallbackSettings;
-                System.ComponentModel.PropertyChangedEventManager.AddHandler((System.ComponentModel.INotifyPropertyChanged)m_selectedDestination, SelectedDestination_PropertyChanged, string.Empty);
+                System.ComponentModel.PropertyChangedEventManager.AddHandler(m_selectedDestination, SelectedDestination_PropertyChanged, string.Empty);
                 // The child menus get the raw value, which may be null, and not the fallback that
                 // was stored above.
                 OutputTiffCompressionMenuViewModel.Settings = value;
