@@ -171,9 +171,8 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments
             bool argAreLayersEditable, Func<bool> argIsOkToRasterize,
             IMessageBus argGlobalBus)
         {
-            var layersList = new LayersListViewModel(argCoreLayers, argLayerViewModelFactory, argBackground, argDispatchToMainThread,
+            return new LayersListViewModel(argCoreLayers, argLayerViewModelFactory, argBackground, argDispatchToMainThread,
                 argAreLayersEditable, argIsOkToRasterize, argGlobalBus);
-            return layersList;
         }
 
         /// <summary>
@@ -186,8 +185,7 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments
 
         public LayerListItemViewModel GetLayerByIndex(int argViewIndex)
         {
-            var layer = m_cachedLayersWithBackground.ElementAt(argViewIndex);
-            return layer;
+            return m_cachedLayersWithBackground.ElementAt(argViewIndex);
         }
 
         /// <summary>

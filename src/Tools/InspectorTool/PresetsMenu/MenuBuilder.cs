@@ -19,8 +19,7 @@ namespace GARTARO.C1.ViewModels.Tools.InspectorTool.PresetsMenu
         {
             // A new composite is built on every call, so generators added later are included in
             // the next Generate.
-            var generator = new CompositeMenuGenerator(m_generators);
-            return generator.Generate();
+            return new CompositeMenuGenerator(m_generators).Generate();
         }
     }
 }

@@ -119,8 +119,7 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments.Core
       CoreLocalAdjustmentsLayer layer = m_hookedUpCollection[argLayerCoreIndex];
       // This removes through the variant's current collection, which HandleLayerCollectionChanged
       // keeps the same as the hooked one.
-      bool result = m_variant!.LocalAdjustmentsLayers!.Remove(layer, m_variant.Image);
-      if (!result) return false;
+      if (!m_variant!.LocalAdjustmentsLayers!.Remove(layer, m_variant.Image)) return false;
       // Removal can leave styles that no layer uses, so those are pruned only after a successful
       // remove.
       StyleSetter.RemoveStylesNotInEffect(m_variant);
@@ -154,8 +153,7 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments.Core
         return Array.Empty<CoreLocalAdjustmentsLayer>();
       // Copies the collection into a list, so callers can enumerate it while the collection
       // changes.
-      var layers = m_hookedUpCollection.ToList();
-      return layers;
+      return m_hookedUpCollection.ToList();
     }
 
     public bool CopyMaskFromOtherAdjustmentLayer(int argSourceLayerCoreIndex, int argTargetLayerCoreIndex)
