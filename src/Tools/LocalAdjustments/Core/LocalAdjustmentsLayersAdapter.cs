@@ -209,7 +209,7 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments.Core
     public bool ClearMask(int argLayerCoreIndex)
     {
       return ApplyActionToLayer((l, v) =>
-          l?.ClearMask(v, ((IDocumentProvider?)m_variant)?.Document?.MessageBus),
+          l?.ClearMask(v, m_variant?.Document?.MessageBus),
         argLayerCoreIndex);
     }
 
