@@ -699,8 +699,8 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments
 
         private void UpdateSelectedIndexFromCore()
         {
-            var selectedLayerIndex = m_coreLayers.GetSelectedLayerIndex();
-            var viewIndex = LayerKeyTranslator.FromCoreToViewIndex(GetLayersWithBackgroundCount(), selectedLayerIndex);
+            var coreSelected = m_coreLayers.GetSelectedLayerIndex();
+            var viewIndex = LayerKeyTranslator.FromCoreToViewIndex(GetLayersWithBackgroundCount(), coreSelected);
             // Engine echoes of a selection the view already holds are ignored. This also prevents
             // posting a duplicate LayerChangedMessage.
             if (viewIndex == m_selectedLayerIndex)

@@ -38,10 +38,10 @@ namespace GARTARO.C1.ViewModels.Tools.InspectorTool.PresetsMenu
             // Materialized once because each group below filters the same list again.
             var allStylePresets = m_getAllStylePresets().ToArray();
             MenuBuilder menuBuilder = new MenuBuilder();
-            IEnumerable<IMenuItemViewModel> userStyles = Enumerable.Concat(
+            IEnumerable<IMenuItemViewModel> styles = Enumerable.Concat(
                 CreateUserStyleMenus(allStylePresets),
                 CreateBuiltinStyleMenus(allStylePresets));
-            menuBuilder.Add(new SimpleMenuGenerator(userStyles));
+            menuBuilder.Add(new SimpleMenuGenerator(styles));
 
             IEnumerable<IMenuItemViewModel> presets = CreatePresetMenus(allStylePresets);
             menuBuilder.Add(new SimpleMenuGenerator(presets));
@@ -71,7 +71,7 @@ namespace GARTARO.C1.ViewModels.Tools.InspectorTool.PresetsMenu
 
             // Installed library styles are nested under their own submenu inside the built-in
             // group, ahead of the in-build defaults, which stay at that group's top level.
-            var builtInStyles = builtInMenuItems.Any()
+            var installedStylesGenerator = builtInMenuItems.Any()
                 ? new SimpleMenuGenerator(
                     new SubMenuItemViewModel(
                         "Cultural Heritage",
@@ -83,7 +83,7 @@ namespace GARTARO.C1.ViewModels.Tools.InspectorTool.PresetsMenu
             var defaultMenuItems = CreateMenuItems(defaultPresets).ToList();
 
             var generator = new CompositeMenuGenerator(
-                builtInStyles,
+                installedStylesGenerator,
                 new SimpleMenuGenerator(defaultMenuItems));
 
             var generatedItems = generator.Generate();
