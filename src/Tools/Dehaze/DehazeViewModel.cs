@@ -176,7 +176,7 @@ namespace GARTARO.C1.ViewModels.Tools.Dehaze
 			m_calculatedHazeColorRequestedByManual = true;
 			// Unlike RecalculateHazeColor, this passes -1 for both layer indices and false as the
 			// last argument.
-			var command = new CalculateDehazeAutoColorMessage((ICoreVariant) argVariant, -1, -1, false);
+			var command = new CalculateDehazeAutoColorMessage(argVariant, -1, -1, false);
 			// If Document is null, nothing is posted. The flag stays set until the next
 			// property-change message.
 			argVariant.Document?.MessageBus.Post(command);
