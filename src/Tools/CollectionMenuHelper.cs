@@ -118,7 +118,7 @@ namespace GARTARO.C1.ViewModels.Tools
         /// Adds the collection and then recurses into its children; each child goes into the
         /// children list of the item just added, so the menu mirrors the tree.
         /// </summary>
-        private void AddCollectionItem<T>(ICaptureOneDocument document, ICollection collection, IList<CollectionMenuItem> captureFolders, string name = "") where T : ICollection
+        private void AddCollectionItem<T>(ICaptureOneDocument document, ICollection collection, IList<CollectionMenuItem> itemsList, string name = "") where T : ICollection
         {
             // Don't add cloud collections as valid working folders.
             if (collection == null || collection is ICloudCollection)
@@ -134,7 +134,7 @@ namespace GARTARO.C1.ViewModels.Tools
             if (CheckIfCollectionIsSharable<T>(collection))
             {
                 // An empty name means use the collection's own name.
-                captureFolders.Add(new CollectionMenuItem(name == string.Empty ? collection.Name! : name, collection));
+                itemsList.Add(new CollectionMenuItem(name == string.Empty ? collection.Name! : name, collection));
 
                 var collections = collection.Collections;
 
@@ -142,7 +142,7 @@ namespace GARTARO.C1.ViewModels.Tools
                     return;
 
                 // Last() is the item added just above, so each child is nested under its parent.
-                collections.ToList().ForEach(child => AddCollectionItem<T>(document, child, captureFolders.Last().CollectionMenuItemChildren));
+                collections.ToList().ForEach(child => AddCollectionItem<T>(document, child, itemsList.Last().CollectionMenuItemChildren));
             }
         }
 
