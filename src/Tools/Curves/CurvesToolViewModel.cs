@@ -135,7 +135,7 @@ namespace GARTARO.C1.ViewModels.Tools.Curves
 			
 			// The handler above only covers later changes, so the starting channel is pushed here.
 			UpdateHistogramColorChannel();
-			CurvesControlVm.UpdateCurvesUpdateValues += Subscribe_CurvesControlVM;
+			CurvesControlVm.UpdateCurvesUpdateValues += OnUpdateCurvesUpdateValues;
 		}
 
 
@@ -205,7 +205,7 @@ namespace GARTARO.C1.ViewModels.Tools.Curves
 
 		#region Private Helper Methods
 
-		private void Subscribe_CurvesControlVM(Point argPoint, bool argButtonPressed, Point? argClampXvalue)
+		private void OnUpdateCurvesUpdateValues(Point argPoint, bool argButtonPressed, Point? argClampXvalue)
 		{
 			if (argClampXvalue.HasValue)
 			{
