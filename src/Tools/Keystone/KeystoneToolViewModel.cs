@@ -80,12 +80,12 @@ namespace GARTARO.C1.ViewModels.Tools.Keystone
 
 		public KeystoneToolViewModel(CursorTool argActiveCursor)
 		{
-			ApplyAutoKeystoneCommand = new SimpleCommand<object>(idx =>
+			ApplyAutoKeystoneCommand = new SimpleCommand<object>(parameter =>
 			{
 				ApplyAutoKeystone();
 			});
 
-			ApplyCameraDataCommand = new SimpleCommand<object>(idx =>
+			ApplyCameraDataCommand = new SimpleCommand<object>(parameter =>
 			{
 				ApplyCameraData();
 			});
