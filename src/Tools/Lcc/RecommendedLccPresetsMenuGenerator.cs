@@ -45,8 +45,7 @@ namespace GARTARO.C1.ViewModels.Tools.Lcc
 
 		public IEnumerable<IMenuItemViewModel> Generate()
 		{
-			var allPresets = m_getPresets();
-			return GenerateRecommended(allPresets);
+			return GenerateRecommended(m_getPresets());
 		}
 
 		public IEnumerable<IMenuItemViewModel> GenerateRecommended([NotNull] IEnumerable<IStyle> argAllPresets)
