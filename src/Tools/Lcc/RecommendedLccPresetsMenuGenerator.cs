@@ -70,13 +70,13 @@ namespace GARTARO.C1.ViewModels.Tools.Lcc
 				return recommendedPresets
 					   .Select(s => s.IsLCCCompatible(image)
 							? m_recommendedPresetMenuItemFactory.Convert(s)
-							: (IMenuItemViewModel)CreateDisabledPresetMenuItem(s.DisplayName));
+							: CreateDisabledPresetMenuItem(s.DisplayName));
 			}
 
 			return recommendedPresets
 				   .Select(s => StyleUtils.IsStyleApplicableToLayer(s) && s.IsLCCCompatible(image)
 						? m_recommendedPresetMenuItemFactory.Convert(s)
-						: (IMenuItemViewModel)CreateDisabledPresetMenuItem(s.DisplayName));
+						: CreateDisabledPresetMenuItem(s.DisplayName));
 		}
 
 		private IEnumerable<IStyle> GetRecommendedPresets(
