@@ -51,7 +51,7 @@ namespace GARTARO.C1.ViewModels.Viewer.Layers.Picker
             if (Array.Exists(curve, o => Math.Abs(o.X - argSampleLuminance) < c_minimumDistanceToExistingPoints)) return;
             
             using var imageCoreGradationCurve = new ImageCoreGradationCurve(curve);
-            var x = (float) argSampleLuminance;
+            var x = argSampleLuminance;
             var y = imageCoreGradationCurve.GetValue(x);
             var result = new List<PointF>(curve) {new(x, y)};
             // Stored sorted by x, with the new point in its place.
