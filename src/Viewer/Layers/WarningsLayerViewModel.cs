@@ -223,8 +223,7 @@ namespace GARTARO.C1.ViewModels.Viewer.Layers
 
             // No warnings gives an empty string, which hides the box; proofing plus preparing a
             // mask gives "<proofing>, <preparing>".
-            var message = string.Join(", ", warnings);
-            WarningMessage = message;
+            WarningMessage = string.Join(", ", warnings);
         }
 
         [NotifyPropertyChangedInvocator]
