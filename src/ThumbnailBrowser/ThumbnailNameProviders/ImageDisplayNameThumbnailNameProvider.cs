@@ -123,8 +123,8 @@ namespace GARTARO.C1.ViewModels.ThumbnailBrowser.ThumbnailNameProviders
             }
             
             IImage image = m_variant.Image;
-            var ret = ValidateImage(image, validFilename);
-            if (ret.Result == ImageValidationResult.Invalid)
+            var imageValidation = ValidateImage(image, validFilename);
+            if (imageValidation.Result == ImageValidationResult.Invalid)
             {
                 return false;
             }
@@ -134,7 +134,7 @@ namespace GARTARO.C1.ViewModels.ThumbnailBrowser.ThumbnailNameProviders
             {
                 // With no callback the rename counts as successful. An exception from the callback
                 // is treated as a failure rather than passed on.
-                ok = m_imageRenameCallback?.Invoke(image, ret.ExtendedFilename) ?? true;
+                ok = m_imageRenameCallback?.Invoke(image, imageValidation.ExtendedFilename) ?? true;
             }
             catch 
             {
