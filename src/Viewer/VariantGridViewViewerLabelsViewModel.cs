@@ -31,14 +31,14 @@ namespace GARTARO.C1.ViewModels.Viewer
                 // Variant is announced.
                 if (m_variant != null)
                 {
-                    PropertyChangedEventManager.RemoveHandler(m_variant, OnVariantApertureChanged, string.Empty);
+                    PropertyChangedEventManager.RemoveHandler(m_variant, OnVariantPropertyChanged, string.Empty);
                 }
 
                 m_variant = value;
 
                 if (m_variant != null)
                 {
-                    PropertyChangedEventManager.AddHandler(m_variant, OnVariantApertureChanged, string.Empty);
+                    PropertyChangedEventManager.AddHandler(m_variant, OnVariantPropertyChanged, string.Empty);
                 }
 
                 UpdateValues();
@@ -133,7 +133,7 @@ namespace GARTARO.C1.ViewModels.Viewer
         /// Only Aperture or FocalLength changes trigger a refresh, but the refresh recomputes all
         /// four labels. Shutter speed and ISO otherwise change only when the variant is replaced.
         /// </summary>
-        private void OnVariantApertureChanged(object sender, PropertyChangedEventArgs e)
+        private void OnVariantPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e?.PropertyName is nameof(ICoreVariant.CoreImage.Aperture)
                                 or nameof(ICoreVariant.CoreImage.FocalLength))
