@@ -35,16 +35,16 @@ public class StylePreviewSnapshot : IStylePreviewSnapshot
         var mcRep = argVariant?.Settings?.GetMcVariantDeepCopy();
         
         // deep clone layers
-        var previewLayers = argVariant?.Settings.LocalAdjustmentsLayers;
+        var originalLayers = argVariant?.Settings.LocalAdjustmentsLayers;
 
         // The variant is given a clone of its layers, so preview edits land on the clone and the
         // original collection is kept for restoring. The clone uses a no-undo manager, so cloning
         // is not recorded.
-        if (previewLayers != null)
-            argVariant.LocalAdjustmentsLayers = previewLayers.FastClone(NoUndoManager.CreateForNoUndo(nameof(CreateSnapshot)),
+        if (originalLayers != null)
+            argVariant.LocalAdjustmentsLayers = originalLayers.FastClone(NoUndoManager.CreateForNoUndo(nameof(CreateSnapshot)),
                 "StylePreviewSnapshot");
 
-        return new StylePreviewSnapshot(argVariant, mcRep, modifiedKeys, previewLayers);
+        return new StylePreviewSnapshot(argVariant, mcRep, modifiedKeys, originalLayers);
     }
 
     public void ApplySnapshot()
