@@ -14,12 +14,12 @@ namespace GARTARO.C1.ViewModels.Styles
         /// </summary>
         public static ToolPresetInfo FindPresetInfoMatchingPropertySetKeys(this IPropertySet argPropSet)
         {
-            var setKeysInPreset = argPropSet.GetSetKeys();
+            var setKeysInPropertySet = argPropSet.GetSetKeys();
             var matchingPreset = ToolConfig.Presets.All
                 .Select(preset => new
                 {
                     preset,
-                    intersectCount = preset.VariantProperties.Intersect(setKeysInPreset).Count()
+                    intersectCount = preset.VariantProperties.Intersect(setKeysInPropertySet).Count()
                 })
                 .Where(a => a.intersectCount > 0)
                 .Select(a => new
