@@ -46,7 +46,7 @@ namespace GARTARO.C1.ViewModels.Styles
             // Special style properties are never shown as settings.
             var allowedSetsKeys = argStyle.GetSetKeys().Except(StyleBase.SpecialStyleProperties);
 
-            sb.Append(AppendTranslatedListOfSettings(allowedSetsKeys));
+            sb.Append(GetTranslatedListOfSettings(allowedSetsKeys));
 
             // Two line breaks leave a blank line before the multi-select hint.
             if (argDoIncludeApplyToMultipleTip)
@@ -101,7 +101,7 @@ namespace GARTARO.C1.ViewModels.Styles
             }
 
 
-            var activeSettingsNames = AppendTranslatedListOfSettings(argStyleStateInfo.ActiveSettings);
+            var activeSettingsNames = GetTranslatedListOfSettings(argStyleStateInfo.ActiveSettings);
 
             if (!string.IsNullOrEmpty(activeSettingsNames))
             {
@@ -109,7 +109,7 @@ namespace GARTARO.C1.ViewModels.Styles
                 builder.AppendLine(activeSettingsNames);
             }
 
-            var inactiveSettingsNames = AppendTranslatedListOfSettings(argStyleStateInfo.OverwrittenSettings);
+            var inactiveSettingsNames = GetTranslatedListOfSettings(argStyleStateInfo.OverwrittenSettings);
 
             if (!string.IsNullOrEmpty(inactiveSettingsNames))
             {
@@ -133,7 +133,7 @@ namespace GARTARO.C1.ViewModels.Styles
         /// before every third name starting with the first, e.g. A,B,C,D gives "\nA, B, C, \nD". An
         /// empty input gives an empty string.
         /// </summary>
-        private string AppendTranslatedListOfSettings([NotNull] IEnumerable<string> argSettings)
+        private string GetTranslatedListOfSettings([NotNull] IEnumerable<string> argSettings)
         {
             List<string> translatedSettingsNames = new List<string>();
 
