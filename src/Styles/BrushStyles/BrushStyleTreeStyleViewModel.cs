@@ -267,8 +267,7 @@ public class BrushStyleTreeStyleViewModel : ViewModelBase, IStyleTreeMenuItem, I
 
     private void ApplyToNewLayer()
     {
-        var style = BrushStyleMenuItemViewModel.Style;
-        StyleBrushHelper.ApplyBrushStyle(m_styleManager, style, BrushStyleApplicationTarget.NewLayer, m_cursorToolManager);
+        StyleBrushHelper.ApplyBrushStyle(m_styleManager, BrushStyleMenuItemViewModel.Style, BrushStyleApplicationTarget.NewLayer, m_cursorToolManager);
     }
     
     private void DeleteStyle()

@@ -55,12 +55,9 @@ public class StylePreviewSnapshot : IStylePreviewSnapshot
 
         try
         {
-            var mcRep = McRep;
-            var modKeys = ModifiedKeys;
-            
             if (Variant != null)
             {
-                Variant.Settings?.SetMcRepresentation(mcRep, modKeys, false, false);
+                Variant.Settings?.SetMcRepresentation(McRep, ModifiedKeys, false, false);
                 Variant.LocalAdjustmentsLayers = m_layers;
             }               
         }
