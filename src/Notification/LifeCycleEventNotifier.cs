@@ -135,7 +135,7 @@ namespace GARTARO.C1.ViewModels.Notification
         /// </summary>
         public void RegisterDocumentChanged(Action<ICaptureOneDocument?> argDocumentChangedCallback)
         {
-            RegisterDocumentChanged(new DocumentDependentAction(argDocumentChangedCallback) as IDocumentDependent);
+            RegisterDocumentChanged(new DocumentDependentAction(argDocumentChangedCallback));
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace GARTARO.C1.ViewModels.Notification
 
         public void RegisterPrimaryVariantChanged(Action<IVariant?> argPrimaryVariantChangedCallback)
         {
-            RegisterPrimaryVariantChanged(new PrimaryVariantDependentAction(argPrimaryVariantChangedCallback) as IPrimaryVariantDependent);
+            RegisterPrimaryVariantChanged(new PrimaryVariantDependentAction(argPrimaryVariantChangedCallback));
         }
 
         /// <summary>
