@@ -10,7 +10,7 @@ using Localization;
 
 public class SplashScreenViewModel : ViewModelBase
 {
-    private static readonly string s_buildDate = new FileInfo(Assembly.GetExecutingAssembly().Location).LastWriteTime.Year.ToString(CultureInfo.InvariantCulture);
+    private static readonly string s_buildYear = new FileInfo(Assembly.GetExecutingAssembly().Location).LastWriteTime.Year.ToString(CultureInfo.InvariantCulture);
 
     private readonly Func<string> m_getBrandVersion;
     private readonly Func<string> m_getTitle;
@@ -31,7 +31,7 @@ public class SplashScreenViewModel : ViewModelBase
 
     public string TipText;
     public string LoadingMessage { get; private set; } = Localize.LOADING_COLLECTION;
-    public string CopyrightText { get; } = "© 1995 - " + s_buildDate + " BriviVel " + Localize.SPLASHSCREEN_COPYRIGHT_LINE2;
+    public string CopyrightText { get; } = "© 1995 - " + s_buildYear + " BriviVel " + Localize.SPLASHSCREEN_COPYRIGHT_LINE2;
     public bool IsLoading { get; private set; } = true;
 
     public SplashScreenViewModel(Func<string> argGetBrandVersion, Func<string> argGetTitle)
