@@ -1100,7 +1100,7 @@ namespace GARTARO.C1.ViewModels.Components.CaptureOneLive
                             UpdateCloudCollectionIsLoading(collection.CloudId, false);
                         }
                     }
-                    else if (cloudSessionResponse.StatusCode == 409)
+                    else if (cloudSessionResponse.StatusCode == (int)HttpStatusCode.Conflict)
                     {
                         foreach (var sessionManagerKey in m_sessionManagersDictionary.Keys.ToList())
                         {
