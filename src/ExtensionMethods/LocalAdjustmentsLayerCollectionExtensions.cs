@@ -7,7 +7,7 @@ namespace GARTARO.C1.ViewModels.ExtensionMethods
         /// <summary>
         /// A variant holds at most 16 layers, the background included.
         /// </summary>
-        private const int c_maxLayersWithBackground = 16;
+        internal const int c_maxLayersWithBackground = 16;
 
         public static bool CanMoreLayersBeAdded(this ILocalAdjustmentsLayerCollection argLayers, int argLayersToAdd)
         {

@@ -6,6 +6,7 @@ using GARTARO.C1.Core.ModelEntities;
 using GARTARO.C1.Framework;
 using GARTARO.C1.Framework.Messaging;
 using GARTARO.C1.ImageCoreWrapper.LocalAdjustments;
+using GARTARO.C1.ViewModels.ExtensionMethods;
 using GARTARO.C1.ViewModels.Menu;
 using GARTARO.C1.ViewModels.Tools.LocalAdjustments.Core;
 using GARTARO.C1.ViewModels.Tools.LocalAdjustments.Layers;
@@ -293,7 +294,7 @@ namespace GARTARO.C1.ViewModels.Tools.LocalAdjustments
         public bool CanMoreLayersBeAdded()
         {
             // The limit includes the background, so at most 15 engine layers can exist.
-            return GetLayersWithBackgroundCount() < 16;
+            return GetLayersWithBackgroundCount() < LocalAdjustmentsLayerCollectionExtensions.c_maxLayersWithBackground;
         }
 
         /// <param name="argAddFromBackground">Place to the beginning of the list because the args event is initiated from the background</param>
